@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Linq;
+using VALNEVIK.ARLive.API.Core;
+using VALNEVIK.ARLive.API.Entities;
+using VALNEVIK.Huxley.API.Entities;
+using VALNEVIK.Huxley.BusinessLayer.API;
+using VALNEVIK.Huxley.BusinessLayer.BaseClasses;
+using VALNEVIK.Huxley.BusinessLayer.Exceptions.LookUpExceptions;
+using VALNEVIK.Huxley.BusinessLayer.Extensions;
+using VALNEVIK.Huxley.BusinessLayer.Resources;
+using VALNEVIK.Huxley.Domain.LLBLGen;
+using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
+using VALNEVIK.Huxley.Services.API.Entities;
+using Account = VALNEVIK.Huxley.Services.API.Entities.Account;
+using EntityClasses = VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using VALNEVIK.ARLive.API.BusinessObjects;
+using VALNEVIK.Huxley.BusinessLayer.API.Matching;
+using VALNEVIK.Huxley.BusinessLayer.Implementation.Matching;
+using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;
+
+namespace VALNEVIK.ARLive.BusinessOperationProcessor
+{
+    public partial class MapToEntity
+    {
+    }
+
+    internal static class ModelToEntityHelper
+    {
+        internal static decimal GetEffectiveTaxAmountTotal(this IEnumerable<ITaxableLine> lines)
+        {
+            // Lines without a tax transaction add nothing. EffectiveTaxAmount is nullable and is
+            // unwrapped with Value, so a present transaction whose amount is null throws.
+            return lines.Where(l => l.TaxTransaction != null).Sum(l => l.TaxTransaction.EffectiveTaxAmount.Value);
+        }
+
+        internal static decimal GetEffectiveTaxAmountForeignTotal(this IEnumerable<ITaxableLine> lines)
+        {
+            // Only lines with a tax transaction count, the same filter as the local-currency
+            // total.
+            return lines.Where(l => l.TaxTransaction != null).Sum(l => l.TaxTransaction.EffectiveTaxAmountForeign);
+        }
+
+        internal static decimal GetExclusiveAmountTotal(this IEnumerable<ITaxableLine> lines)
+        {
+            // Every line counts here. Amount is unwrapped with Value, so a line with a null amount
+            // throws, and an empty sequence gives zero.
+            return lines.Sum(l => l.Amount.Value);
+        }
+
+    }
+
+}
