@@ -1,0 +1,4 @@
+namespace VALNEVIK.Huxley.API.Operations
+{
+    public interface IBusinessOperation { }
+}
