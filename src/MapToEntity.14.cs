@@ -11,7 +11,6 @@ using VALNEVIK.Huxley.BusinessLayer.Resources;
 using VALNEVIK.Huxley.Domain.LLBLGen;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
-using Account = VALNEVIK.Huxley.Services.API.Entities.Account;
 using EntityClasses = VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;

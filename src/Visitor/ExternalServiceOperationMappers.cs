@@ -117,18 +117,6 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             return new UpdateSuperBatchStatusBusinessOperation(businessOperation.Instance);
         }
 
-        private static WebServiceClient CreateWebServiceClient(IWebServiceClientSettings webServiceClientSettings)
-        {
-            // A caller's settings are used as given; the defaults apply only when null is passed.
-            var settings = webServiceClientSettings ?? new WebServiceClientSettings
-                {
-                    AllowAutoRedirect = true,
-                    KeepAlive = false,
-                    Serializer = new JsonWebDataSerializer(true)
-                };
-            return new WebServiceClient(settings);
-        }
-
         private static void AuthorisePayment(AuthoriseSuperBatchPaymentOperation businessOperation)
         {
             var superService = MSuperServiceFactory(businessOperation.LiveSuperApiUrl, businessOperation.AppVersion, businessOperation.Token, businessOperation.CdfId);

@@ -1,0 +1,5 @@
+namespace VALNEVIK.ARLive.BusinessLayer.API.Services
+{
+    public interface IMSuperPaymentResult { }
+    public interface IMSuperService { }
+}

@@ -1,0 +1,4 @@
+namespace VALNEVIK.ARLive.BusinessLayer.API.Services.OnlinePayments
+{
+    public interface IMerchantConfigService { }
+}

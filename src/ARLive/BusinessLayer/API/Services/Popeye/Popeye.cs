@@ -1,0 +1,4 @@
+namespace VALNEVIK.ARLive.BusinessLayer.API.Services.Popeye
+{
+    public interface IPopeyeEmailService { }
+}

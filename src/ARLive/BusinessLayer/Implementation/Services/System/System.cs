@@ -1,0 +1,4 @@
+namespace VALNEVIK.ARLive.BusinessLayer.Implementation.Services.System
+{
+    public class StartNewFinancialYearService { }
+}

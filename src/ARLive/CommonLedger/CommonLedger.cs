@@ -1,0 +1,4 @@
+namespace VALNEVIK.ARLive.CommonLedger
+{
+    public class ProfitSplitter<T> { }
+}

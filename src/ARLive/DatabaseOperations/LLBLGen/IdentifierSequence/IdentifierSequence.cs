@@ -1,0 +1,6 @@
+using VALNEVIK.Huxley.API.Operations;
+
+namespace VALNEVIK.ARLive.DatabaseOperations.LLBLGen.IdentifierSequence
+{
+    public class IdentifierSequenceUpdateDatabaseOperation : IDatabaseCommandOperation { }
+}

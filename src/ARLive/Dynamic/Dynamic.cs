@@ -1,0 +1,4 @@
+namespace VALNEVIK.ARLive.Dynamic
+{
+    public class ARLiveDynamicType<T> { }
+}

@@ -1,0 +1,4 @@
+namespace VALNEVIK.ARLive.QueryRepository.Utilities
+{
+    public enum ScopedValues { }
+}

@@ -1,0 +1,5 @@
+namespace VALNEVIK.Huxley.API
+{
+    public class HuxleyDataException { }
+    public class HuxleySecurityException { }
+}

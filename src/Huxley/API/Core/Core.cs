@@ -1,0 +1,5 @@
+namespace VALNEVIK.Huxley.API.Core
+{
+    public interface IAggregateRoot { }
+    public interface IMutableAmount { }
+}

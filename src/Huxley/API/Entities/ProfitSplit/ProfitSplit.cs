@@ -1,0 +1,5 @@
+namespace VALNEVIK.Huxley.API.Entities.ProfitSplit
+{
+    public interface IProfitSplit { }
+    public interface IProfitSplitAllocation { }
+}

@@ -1,0 +1,4 @@
+namespace VALNEVIK.Huxley.API.Enums
+{
+    public enum IdentifierSequenceEventType { }
+}

@@ -1,0 +1,5 @@
+namespace VALNEVIK.Huxley.API.Operations
+{
+    public class AccountIdentifierSequenceUpdateBusinessOperation : IBusinessOperation { }
+    public interface IDatabaseCommandOperation { }
+}

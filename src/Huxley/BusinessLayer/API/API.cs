@@ -1,0 +1,6 @@
+namespace VALNEVIK.Huxley.BusinessLayer.API
+{
+    public interface IOrderedLine { }
+    public interface ITaxableLine { }
+    public interface ITransferEventLine { }
+}

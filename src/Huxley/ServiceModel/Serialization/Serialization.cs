@@ -1,0 +1,4 @@
+namespace VALNEVIK.Huxley.ServiceModel.Serialization
+{
+    public class JsonSerializer { }
+}

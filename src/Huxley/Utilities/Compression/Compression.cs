@@ -1,0 +1,4 @@
+namespace VALNEVIK.Huxley.Utilities.Compression
+{
+    public class StringCompressor { }
+}

@@ -1,0 +1,4 @@
+namespace VALNEVIK.Huxley.Utilities.EventEmitter
+{
+    public interface IEventEmitter { }
+}
