@@ -59,7 +59,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
                 // Transfer lines go through a second Map that may return a different entity, so
                 // the result must be reassigned and this step must stay after all other fields are
                 // set.
-                lineEntity = Map(lineEntity: lineEntity, source: (ITransferEventLine)source);
+                lineEntity = Map(result: lineEntity, source: (ITransferEventLine)source);
             }
 
             return lineEntity;
@@ -97,7 +97,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             if (source is ITransferEventLine)
             {
-                lineEntity = Map(lineEntity: lineEntity, source: (ITransferEventLine)source);
+                lineEntity = Map(result: lineEntity, source: (ITransferEventLine)source);
             }
 
             return lineEntity;
@@ -130,12 +130,12 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             // LineNumber directly.
             if (source is IOrderedLine)
             {
-                lineEntity = Map(lineEntity: lineEntity, source: (IOrderedLine)source);
+                lineEntity = Map(result: lineEntity, source: (IOrderedLine)source);
             }
 
             if (source is ITransferEventLine)
             {
-                lineEntity = Map(lineEntity: lineEntity, source: (ITransferEventLine)source);
+                lineEntity = Map(result: lineEntity, source: (ITransferEventLine)source);
             }
 
             return lineEntity;

@@ -799,7 +799,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
         BulkDeleteAggregateBusinessOperation<IAccount> businessOperation) {
       // Maps the whole account list in one call and deletes the resulting entities as one bulk
       // command.
-      return new BulkDeleteAggregateOperation<AccountEntity>(MapToEntity.Map<List<IAccount>, List<AccountEntity>>(businessOperation.Instances));
+      return new BulkDeleteAggregateOperation<AccountEntity>(MapToEntity.Map<List<IAccount>, List<AccountEntity>>(businessOperation.InstanceList));
     }
 
     public static IDatabaseCommandOperation AddDatabaseOperations(
@@ -812,8 +812,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
 
     public static IDatabaseCommandOperation AddDatabaseOperations(
         BulkDeleteAggregateBusinessOperation<IGeneralAccountingEvent> businessOperation) {
-      // Only the ids of the events are used. An empty Instances yields an empty id array.
-      return new BusinessEventDeleteByRecordIdDatabaseOperation(businessOperation.Instances.Select(a => a.Id).ToArray());
+      // Only the ids of the events are used. An empty InstanceList yields an empty id array.
+      return new BusinessEventDeleteByRecordIdDatabaseOperation(businessOperation.InstanceList.Select(a => a.Id).ToArray());
     }
 
 

@@ -247,12 +247,12 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             var defaultSettings = context.GetDefaultAccountSettings();
             // A missing key and a missing account id raise the same data error. This is checked
             // only when a profit split applies.
-            if (!defaultSettings.ContainsKey(DefaultAccountSettingType.RetainedEarning))
+            if (!defaultSettings.ContainsKey(DefaultAccountSettingType.RetainedEarnings))
             {
                 throw new HuxleyDataException(ExceptionCodes.DataNotValidated, "Retained Earnings account id not found");
             }
 
-            var retainedAccount = defaultSettings[DefaultAccountSettingType.RetainedEarning];
+            var retainedAccount = defaultSettings[DefaultAccountSettingType.RetainedEarnings];
             if (retainedAccount == null || !retainedAccount.AccountId.HasValue)
             {
                 throw new HuxleyDataException(ExceptionCodes.DataNotValidated, "Retained Earnings account id not found");

@@ -1,6 +1,8 @@
 using System;
 using VALNEVIK.ARLive.BusinessOperationProcessor.Events;
+using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.Huxley.API.Entities;
+using VALNEVIK.Huxley.BusinessLayer.Entities;
 using VALNEVIK.Huxley.Utilities.EventEmitter;
 using Xunit;
 
@@ -10,27 +12,18 @@ namespace BusinessOperationProcessor.Tests
     {
         private static readonly Guid CompanyFileId = Guid.NewGuid();
 
-        private class Preferences : IIntCompanyPreferences
+        private static IIntCompanyPreferences Preferences(bool lockPeriods, DateTime? lockDate)
         {
-            public bool LockPeriods { get; set; }
-            public DateTime? LockDate { get; set; }
-        }
-
-        private class TestAccount : IAccount
-        {
-            public int Id { get; set; }
-            public string AccountName { get; set; }
-            public string Identifier { get; set; }
-            public AccountType AccountType { get; set; }
-            public AccountSubType SubType { get; set; }
-            public bool IsVisible { get; set; }
-            public DateTime? LastReconcileDate { get; set; }
+            dynamic preferences = ARLiveDynamicType<IIntCompanyPreferences>.NewInstance();
+            preferences.LockPeriods = lockPeriods;
+            preferences.LockDate = lockDate;
+            return preferences;
         }
 
         [Fact]
         public void AccountEventCarriesTheAccount()
         {
-            var account = new TestAccount { Id = 7, AccountName = "Cheque", Identifier = "1-1110", AccountType = AccountType.Asset, SubType = AccountSubType.Bank, IsVisible = true };
+            var account = new Account { Id = 7, AccountName = "Cheque", Identifier = "1-1110", AccountType = AccountType.Asset, SubType = AccountSubType.Bank, IsVisible = true };
             var details = AccountEventFactory.CreateEventDetails("changed", CompanyFileId, account, AccountEventAction.Update);
             Assert.Equal(("changed", EventTypeConstants.TriggeredByArl, CompanyFileId.ToString()), (details.Type, details.TriggeredBy, details.PartitionKey));
             Assert.Equal(("Update", 7, "Cheque", "1-1110", "Asset", "Bank", true), (details.Payload.Action, details.Payload.AccountId, details.Payload.AccountName,
@@ -42,9 +35,9 @@ namespace BusinessOperationProcessor.Tests
         public void CompanyPreferencesEventGivesTheLockDateOnlyWhenLocking()
         {
             var date = new DateTime(2024, 6, 30);
-            var locked = CompanyPreferencesEventFactory.CreateEventDetails("prefs", CompanyFileId, new Preferences { LockPeriods = true, LockDate = date });
+            var locked = CompanyPreferencesEventFactory.CreateEventDetails("prefs", CompanyFileId, Preferences(true, date));
             Assert.Equal(("prefs", EventTypeConstants.TriggeredByArl, CompanyFileId.ToString(), date), (locked.Type, locked.TriggeredBy, locked.PartitionKey, locked.Payload.LockPeriodPriorTo));
-            Assert.Null(CompanyPreferencesEventFactory.CreateEventDetails("prefs", CompanyFileId, new Preferences { LockDate = date }).Payload.LockPeriodPriorTo);
+            Assert.Null(CompanyPreferencesEventFactory.CreateEventDetails("prefs", CompanyFileId, Preferences(false, date)).Payload.LockPeriodPriorTo);
             Assert.Throws<ArgumentNullException>(() => CompanyPreferencesEventFactory.CreateEventDetails("prefs", CompanyFileId, null));
         }
 

@@ -1,12 +1,66 @@
+using System;
+using System.Collections.Generic;
+using VALNEVIK.ARLive.BusinessLayer.Implementation.Services;
+using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Operations;
+using VALNEVIK.Huxley.API.Projections;
 
 namespace VALNEVIK.ARLive.BusinessOperations.SmartBills
 {
-    public class DeleteTrinityDocumentBusinessOperation : IBusinessOperation { }
-    public class RetrieveTrinityDocumentsBusinessOperation : IBusinessOperation { }
-    public class DeleteLinkedDocumentBusinessOperation : IBusinessOperation { }
-    public class LinkTrinityDocumentBusinessOperation : IBusinessOperation { }
-    public class SaveLinkedDocumentIfNotExistsBusinessOperation : IBusinessOperation { }
-    public class UpdateCompanySettingsSmartBillsLastRequestBusinessOperation : IBusinessOperation { }
-    public class UpdateLinkedDocumentBusinessOperation : IBusinessOperation { }
+    public class RetrieveTrinityDocumentsBusinessOperation : IBusinessOperation
+    {
+        public Guid CdfId { get; set; }
+        public ICompanySettingsProjection CompanySettingsProjection { get; set; }
+        public DateTime LastRequest { get; set; }
+
+        // The newest date among the documents added since LastRequest (DateTime.MinValue when none) and their ids.
+        public Tuple<DateTime, List<string>> GetLatestDocuments() => new TrinityDocumentStore().GetLatestDocuments(CdfId, LastRequest);
+    }
+
+    public class DeleteTrinityDocumentBusinessOperation : IBusinessOperation
+    {
+        public Guid CdfId { get; set; }
+        public Guid DocumentId { get; set; }
+
+        public bool DeleteDocument() => new TrinityDocumentStore().DeleteDocument(CdfId, DocumentId);
+    }
+
+    public class LinkTrinityDocumentBusinessOperation : IBusinessOperation
+    {
+        public Guid CdfId { get; set; }
+        public Guid DocumentId { get; set; }
+        public Guid BusinessEventLifecycleUid { get; set; }
+
+        public bool UpdateLink() => new TrinityDocumentStore().UpdateLink(CdfId, DocumentId, BusinessEventLifecycleUid);
+    }
+
+    public class DeleteLinkedDocumentBusinessOperation : IBusinessOperation
+    {
+        public DeleteLinkedDocumentBusinessOperation(Guid documentId) => DocumentId = documentId;
+        public Guid DocumentId { get; }
+    }
+
+    public class SaveLinkedDocumentIfNotExistsBusinessOperation : IBusinessOperation
+    {
+        public SaveLinkedDocumentIfNotExistsBusinessOperation(ILinkedDocument linkedDocument) => LinkedDocument = linkedDocument;
+        public ILinkedDocument LinkedDocument { get; }
+    }
+
+    public class UpdateLinkedDocumentBusinessOperation : IBusinessOperation
+    {
+        public UpdateLinkedDocumentBusinessOperation(ILinkedDocument linkedDocument) => LinkedDocument = linkedDocument;
+        public ILinkedDocument LinkedDocument { get; }
+    }
+
+    public class UpdateCompanySettingsSmartBillsLastRequestBusinessOperation : IBusinessOperation
+    {
+        public UpdateCompanySettingsSmartBillsLastRequestBusinessOperation(ICompanySettingsProjection instance, DateTime smartBillsLastRequest)
+        {
+            Instance = instance;
+            SmartBillsLastRequest = smartBillsLastRequest;
+        }
+
+        public ICompanySettingsProjection Instance { get; }
+        public DateTime SmartBillsLastRequest { get; }
+    }
 }

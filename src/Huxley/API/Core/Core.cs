@@ -1,5 +1,8 @@
 namespace VALNEVIK.Huxley.API.Core
 {
     public interface IAggregateRoot { }
-    public interface IMutableAmount { }
+    public interface IMutableAmount
+    {
+        decimal Value { get; set; }
+    }
 }

@@ -15,6 +15,8 @@ namespace VALNEVIK.Huxley.Utilities.Core
         public T Item { get; }
         public Tree<T> Parent { get; private set; }
         public IReadOnlyList<Tree<T>> Children => _children;
+        // The host's values for this node's scope (on the root: the company file's context), by key.
+        public IDictionary<object, object> Context { get; } = new Dictionary<object, object>();
 
         public Tree<T> AddChild(T item)
         {

@@ -1,4 +1,8 @@
 namespace VALNEVIK.Huxley.Utilities.EventEmitter
 {
-    public interface IEventEmitter { }
+    // Handed in by the library's caller, which sends the events on.
+    public interface IEventEmitter
+    {
+        void EmitEvent<T>(IEvent<T> eventDetails);
+    }
 }

@@ -1,6 +1,8 @@
+using VALNEVIK.Huxley.API.Enums;
 using VALNEVIK.Huxley.API.Operations;
+using VALNEVIK.Huxley.Services.API.Entities;
 
 namespace VALNEVIK.ARLive.DatabaseOperations.LLBLGen.IdentifierSequence
 {
-    public class IdentifierSequenceUpdateDatabaseOperation : IDatabaseCommandOperation { }
+    public record IdentifierSequenceUpdateDatabaseOperation(IdentifierSequenceEventType EventType, ISAPIIdentifierSequence IdentifierSequence) : IDatabaseCommandOperation;
 }

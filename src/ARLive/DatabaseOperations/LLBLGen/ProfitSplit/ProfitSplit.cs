@@ -2,6 +2,6 @@ using VALNEVIK.Huxley.API.Operations;
 
 namespace VALNEVIK.ARLive.DatabaseOperations.LLBLGen.ProfitSplit
 {
-    public class AccountUpdateAccountPostingDatabaseOperation : IDatabaseCommandOperation { }
-    public class AccountUpdateAccountVisibleDatabaseOperation : IDatabaseCommandOperation { }
+    public record AccountUpdateAccountPostingDatabaseOperation(int AccountId, bool PostingDisabled) : IDatabaseCommandOperation;
+    public record AccountUpdateAccountVisibleDatabaseOperation(int AccountId, bool IsVisible) : IDatabaseCommandOperation;
 }

@@ -1,9 +1,11 @@
+using System;
+using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Operations;
 
 namespace VALNEVIK.ARLive.DatabaseOperations.LLBLGen.SmartBills
 {
-    public class DeleteLinkedDocumentDatabaseOperation : IDatabaseCommandOperation { }
-    public class SaveLinkedDocumentIfNotExistsDatabaseOperation : IDatabaseCommandOperation { }
-    public class SupplierBuyingDetailUpdateAbnDatabaseOperation : IDatabaseCommandOperation { }
-    public class UpdateLinkedDocumentDatabaseOperation : IDatabaseCommandOperation { }
+    public record DeleteLinkedDocumentDatabaseOperation(Guid DocumentId) : IDatabaseCommandOperation;
+    public record SaveLinkedDocumentIfNotExistsDatabaseOperation(ILinkedDocument LinkedDocument) : IDatabaseCommandOperation;
+    public record SupplierBuyingDetailUpdateAbnDatabaseOperation(int CardId, string Abn, string TaxId) : IDatabaseCommandOperation;
+    public record UpdateLinkedDocumentDatabaseOperation(ILinkedDocument LinkedDocument) : IDatabaseCommandOperation;
 }

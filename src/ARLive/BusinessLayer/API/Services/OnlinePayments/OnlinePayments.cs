@@ -1,4 +1,12 @@
+using VALNEVIK.ARLive.BusinessOperations;
+using VALNEVIK.Huxley.API.Operations;
+
 namespace VALNEVIK.ARLive.BusinessLayer.API.Services.OnlinePayments
 {
-    public interface IMerchantConfigService { }
+    // Handed in by the library's caller.
+    public interface IMerchantConfigService
+    {
+        IBusinessOperation GetOnlinePaymentSettings(OnlinePaymentSettingsRequestBusinessOperation operation);
+        IBusinessOperation GetInvoiceControls(InvoiceControlsRequestBusinessOperation operation);
+    }
 }

@@ -2,5 +2,5 @@ using VALNEVIK.Huxley.API.Operations;
 
 namespace VALNEVIK.ARLive.DatabaseOperations.LLBLGen.DatabaseOperations.SuperannuationCategory
 {
-    public class SuperannuationCategoryCalculationBasisDatabaseUpdateOperation : IDatabaseCommandOperation { }
+    public record SuperannuationCategoryCalculationBasisDatabaseUpdateOperation(int Id, int CalculationBasis) : IDatabaseCommandOperation;
 }
