@@ -1,22 +1,13 @@
 namespace VALNEVIK.ARLive.BusinessOperationProcessor
 {
     using BrightSword.SwissKnife;
-    using SD.LLBLGen.Pro.ORMSupportClasses;
     using System;
     using System.Linq;
     using VALNEVIK.Huxley.API.Core;
-    using VALNEVIK.Huxley.API.Entities;
-    using VALNEVIK.Huxley.API.Entities.Jobs;
-    using VALNEVIK.Huxley.BusinessLayer.API.Core;
-    using VALNEVIK.Huxley.BusinessLayer.API.DomainModel;
     using VALNEVIK.Huxley.Domain.LLBLGen;
     using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
-    using VALNEVIK.Huxley.Domain.LLBLGen.TypedListClasses;
-    using VALNEVIK.Huxley.Domain.LLBLGen.Util;
-    using VALNEVIK.Huxley.Services.API.Common;
     using VALNEVIK.Huxley.Services.API.Entities;
     using VALNEVIK.Huxley.Services.API.Events;
-    using VALNEVIK.Huxley.Services.API.Models.Jobs;
 
     public partial class MapToEntity
     {

@@ -1,13 +1,9 @@
 using BrightSword.SwissKnife;
-using VALNEVIK.Huxley.Domain.LLBLGen.CollectionClasses;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
 using System.Collections.Generic;
 using VALNEVIK.Huxley.BusinessLayer.API;
-using VALNEVIK.Huxley.Domain.LLBLGen.DatabaseSpecific;
 using System.Linq;
-using VALNEVIK.ARLive.DatabaseOperations.LLBLGen;
-using VALNEVIK.Huxley.API.Enumerations;
 using System;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor

@@ -1,5 +1,4 @@
 using System.Linq;
-using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities.ProfitSplit;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;

@@ -1,23 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using VALNEVIK.ARLive.API.Core;
-using VALNEVIK.ARLive.API.Entities;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.BusinessLayer.API;
-using VALNEVIK.Huxley.BusinessLayer.BaseClasses;
-using VALNEVIK.Huxley.BusinessLayer.Exceptions.LookUpExceptions;
-using VALNEVIK.Huxley.BusinessLayer.Extensions;
-using VALNEVIK.Huxley.BusinessLayer.Resources;
-using VALNEVIK.Huxley.Domain.LLBLGen;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
 using EntityClasses = VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using VALNEVIK.ARLive.API.BusinessObjects;
-using VALNEVIK.Huxley.BusinessLayer.API.Matching;
-using VALNEVIK.Huxley.BusinessLayer.Implementation.Matching;
-using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor
 {

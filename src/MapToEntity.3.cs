@@ -1,21 +1,15 @@
 using System;
 using System.Linq;
-using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities;
-using VALNEVIK.ARLive.API.Entities;
 using BrightSword.SwissKnife;
-using VALNEVIK.Huxley.BusinessLayer.API.Core;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
-using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;
-using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Services.API.Events;
 using VALNEVIK.Huxley.API.ValueObjects;
 using SD.LLBLGen.Pro.ORMSupportClasses;
 using ISAPIBankFeedJournalLine = VALNEVIK.Huxley.Services.API.Entities.ISAPIBankFeedJournalLine;
 using ISAPIGeneralAccountingEvent = VALNEVIK.Huxley.Services.API.Events.ISAPIGeneralAccountingEvent;
 using ISAPIGeneralAccountingEventLine = VALNEVIK.Huxley.Services.API.Entities.ISAPIGeneralAccountingEventLine;
-using IBankFeedMatchTarget = VALNEVIK.ARLive.API.Entities.IBankFeedMatchTarget;
 using IBankFeedMatchSource = VALNEVIK.ARLive.API.Entities.IBankFeedMatchSource;
 using IBankFeedJournalLine = VALNEVIK.ARLive.API.Entities.IBankFeedJournalLine;
 

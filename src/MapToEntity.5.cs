@@ -1,16 +1,10 @@
 using BrightSword.SwissKnife;
 using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities.PayrollAU;
-using VALNEVIK.Huxley.API.Entities.TaskAU;
 using VALNEVIK.Huxley.Domain.LLBLGen;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Services.API.Events;
-using VALNEVIK.ARLive.BusinessOperations.Csp;
-using VALNEVIK.ARLive.BusinessOperations.ScheduledTransactionTasks;
-using VALNEVIK.ARLive.DatabaseOperations.BusinessLogic.Entities;
-using VALNEVIK.ARLive.DatabaseOperations.BusinessLogic.Entities.BusinessActivityStatement;
-using VALNEVIK.ARLive.DatabaseOperations.LLBLGen;
 using System.Linq;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor

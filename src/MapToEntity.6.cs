@@ -1,22 +1,16 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Linq;
-using SD.LLBLGen.Pro.ORMSupportClasses;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities;
-using VALNEVIK.Huxley.API.Entities.Lines;
 using VALNEVIK.Huxley.API.Entities.PayrollAU;
 using VALNEVIK.Huxley.API.Projections;
-using VALNEVIK.Huxley.API.ValueObjects;
 using VALNEVIK.Huxley.BusinessLayer.API;
-using VALNEVIK.Huxley.BusinessLayer.API.Core;
 using VALNEVIK.Huxley.BusinessLayer.Entities;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
-using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
-using VALNEVIK.Huxley.Services.API.ValueObjects;
 using BrightSword.SwissKnife;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor

@@ -3,16 +3,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
     using System.Collections.Generic;
     using System.Linq;
     using Huxley.Domain.LLBLGen.EntityClasses;
-    using VALNEVIK.Huxley.API.Core;
     using VALNEVIK.Huxley.API.Entities;
     using VALNEVIK.Huxley.API.Entities.PayrollAU;
     using VALNEVIK.Huxley.API.ValueObjects;
     using VALNEVIK.Huxley.BusinessLayer.API;
-    using VALNEVIK.Huxley.BusinessLayer.API.Core;
     using VALNEVIK.Huxley.BusinessLayer.Entities;
     using VALNEVIK.Huxley.Services.API.Events;
     using VALNEVIK.Huxley.Services.API.PayrollAU.Entities;
-    using VALNEVIK.Huxley.Services.API.Validation;
 
     public partial class MapToEntity
     {

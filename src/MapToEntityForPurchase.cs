@@ -3,10 +3,8 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using BrightSword.SwissKnife;
 using VALNEVIK.Huxley.API.Entities;
-using VALNEVIK.Huxley.API.Entities.Lines;
 using VALNEVIK.Huxley.BusinessLayer.API;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
-using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Services.API.Events;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor

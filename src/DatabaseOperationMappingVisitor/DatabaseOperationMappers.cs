@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using VALNEVIK.ARLive.BusinessOperations;
-using VALNEVIK.ARLive.BusinessOperations.Core;
 using VALNEVIK.ARLive.Dynamic;
-using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Operations;
 using VALNEVIK.Huxley.API.Projections;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.ARLive.BusinessOperations.BusinessOperations.SuperannuationCategory;
 using VALNEVIK.ARLive.DatabaseOperations.LLBLGen;
-using VALNEVIK.ARLive.DatabaseOperations.LLBLGen.ProfitSplit;
 using VALNEVIK.ARLive.DatabaseOperations.LLBLGen.SmartBills;
 using VALNEVIK.ARLive.DatabaseOperations.LLBLGen.DatabaseOperations.SuperannuationCategory;
 using VALNEVIK.Huxley.API.Entities;

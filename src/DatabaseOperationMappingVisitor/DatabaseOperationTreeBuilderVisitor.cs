@@ -1,5 +1,3 @@
-using VALNEVIK.ARLive.BusinessLayer.DatabaseOperationMappers;
-using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Operations;
 using VALNEVIK.Huxley.Utilities.Core;
 

@@ -6,7 +6,6 @@ using VALNEVIK.ARLive.CommonLedger;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.ARLive.QueryRepository.Utilities;
 using VALNEVIK.Huxley.API;
-using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities.ProfitSplit;
 using VALNEVIK.Huxley.API.Extensions;
 using VALNEVIK.Huxley.API.Operations;
@@ -14,7 +13,6 @@ using VALNEVIK.Huxley.API.Projections;
 using VALNEVIK.Huxley.BusinessLayer.Utilities;
 using VALNEVIK.Huxley.Services.API.Events;
 using VALNEVIK.Huxley.Utilities;
-using VALNEVIK.Huxley.Utilities.API;
 using VALNEVIK.Huxley.Utilities.Core;
 
 using System;

@@ -5,14 +5,11 @@ using System.Globalization;
 using VALNEVIK.ARLive.BusinessLayer.API.Services;
 using VALNEVIK.ARLive.BusinessLayer.Implementation.Services;
 using VALNEVIK.ARLive.BusinessOperations;
-using VALNEVIK.ARLive.BusinessOperations.Core;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.Huxley.API;
-using VALNEVIK.Huxley.API.Entities.PayrollAU;
 using VALNEVIK.Huxley.API.MSuper;
 using VALNEVIK.Huxley.API.Operations;
 using VALNEVIK.Huxley.API.Projections;
-using VALNEVIK.Huxley.Utilities.ARLive.WebServices;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 {

@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
-using VALNEVIK.ARLive.API.Operations.SuperBatchPaymentStatusRefresh;
-using VALNEVIK.ARLive.BusinessLayer.API.Services.ARLiveIntegrationPlatformService.Models;
 using VALNEVIK.ARLive.BusinessOperations;
 using VALNEVIK.ARLive.BusinessOperations.SmartBills;
-using VALNEVIK.ARLive.Common;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Operations;
-using VALNEVIK.Huxley.IAPI.Services.SAPI;
-using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Utilities.Core;
-using VALNEVIK.Huxley.Utilities.Extensions.UtilityExtensions;
-using BusinessOperations = VALNEVIK.ARLive.BusinessOperations;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 {

@@ -3,7 +3,6 @@ using VALNEVIK.ARLive.BusinessLayer.API.Services;
 using VALNEVIK.ARLive.BusinessLayer.Implementation.Services;
 using VALNEVIK.ARLive.BusinessOperations;
 using VALNEVIK.Huxley.API.Operations;
-using VALNEVIK.Huxley.Utilities.API;
 using VALNEVIK.Huxley.Utilities.Core;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor

@@ -1,6 +1,5 @@
 using VALNEVIK.ARLive.API.Entities;
 using VALNEVIK.ARLive.BusinessOperations;
-using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Enums;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor

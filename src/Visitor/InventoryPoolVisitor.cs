@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using VALNEVIK.ARLive.BusinessOperations;
-using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Operations;
 using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Utilities.Core;

@@ -1,8 +1,6 @@
-using VALNEVIK.ARLive.API.Entities;
 using VALNEVIK.ARLive.BusinessOperations;
 using VALNEVIK.ARLive.BusinessLayer.API.Services;
 using VALNEVIK.Huxley.API.Operations;
-using VALNEVIK.Huxley.API.Projections;
 using VALNEVIK.Huxley.Utilities.Core;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VALNEVIK.ARLive.API.Entities;
-using VALNEVIK.ARLive.BusinessLayer.API.Services;
 using VALNEVIK.ARLive.BusinessLayer.Implementation.Services;
 using VALNEVIK.ARLive.BusinessLayer.Implementation.Services.System;
 using VALNEVIK.ARLive.BusinessOperations;
@@ -10,20 +9,15 @@ using VALNEVIK.ARLive.CommonLedger;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.ARLive.QueryRepository.Utilities;
 using VALNEVIK.Huxley.API;
-using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Entities.ProfitSplit;
 using VALNEVIK.Huxley.API.Extensions;
 using VALNEVIK.Huxley.API.Operations;
 using VALNEVIK.Huxley.API.Projections;
 using VALNEVIK.Huxley.BusinessLayer.Utilities;
-using VALNEVIK.Huxley.Domain.Entities;
-using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Services.API.Events;
 using VALNEVIK.Huxley.Utilities;
-using VALNEVIK.Huxley.Utilities.API;
 using VALNEVIK.Huxley.Utilities.Core;
-using VALNEVIK.Huxley.Utilities.Extensions;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 {
