@@ -14,7 +14,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             // ReSharper disable once LoopCanBeConvertedToQuery
             foreach (var operation in root.Apply(new AccountIdentifierSequenceFilterVisitor(), µ => µ.Coalesce()))
             {
-                root.AddChild(new AccountIdentifierSequenceUpdateBusinessOperation(operation, true));
+                root.AddChild(new AccountIdentifierSequenceUpdateBusinessOperation(operation, false));
             }
             return false;
         }

@@ -188,6 +188,9 @@ namespace BusinessOperationProcessor.Tests
 
             var updates = Added<AccountIdentifierSequenceUpdateBusinessOperation>(tree);
             Assert.Equal(new[] { changes[2], changes[1], changes[4] }.Select(c => (c.SequenceNumber, c.IdentifierSequence)), updates.Select(u => (u.SequenceNumber, u.IdentifierSequence)));
+            // Saved as the account's own sequence (type 2), not as a global one.
+            var saved = Assert.Single(((SaveEntityOperation<SequenceNumberEntity>)DatabaseOperationMappers.AddDatabaseOperations(updates[0])).Entity.IdentifierSequences);
+            Assert.Equal((2, (int?)10), (saved.Type, saved.AccountId));
         }
 
         [Fact]
