@@ -62,11 +62,9 @@ namespace Example
             businessTree.Apply(new TextDescriptor<IBusinessOperation>(Console.Out), v => v);
             Console.WriteLine("database commands:");
             databaseTree.Apply(new TextDescriptor<IDatabaseCommandOperation>(Console.Out), v => v);
-            using (var xml = new XmlTextWriter(Console.Out) { Formatting = Formatting.Indented })
-            {
-                databaseTree.Apply(new XmlDescriptor<IDatabaseCommandOperation>(xml), v => v);
-            }
-
+            var xml = new XmlTextWriter(Console.Out) { Formatting = Formatting.Indented };
+            databaseTree.Apply(new XmlDescriptor<IDatabaseCommandOperation>(xml), v => v);
+            xml.Flush();
             Console.WriteLine();
         }
     }

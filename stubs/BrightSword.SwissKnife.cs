@@ -5,7 +5,12 @@ namespace BrightSword.SwissKnife
 
     public static class ObjectExtensions
     {
-        public static TResult Maybe<T, TResult>(this T value, Func<T, TResult> func, TResult defaultResult = default) => value == null ? defaultResult : func(value);
+        // A missing value gives null, or the default the caller names.
+        public static TResult? Maybe<T, TResult>(this T value, Func<T, TResult?> func) where TResult : struct => value == null ? null : func(value);
+
+        public static TResult? Maybe<T, TResult>(this T value, Func<T, TResult> func) where TResult : struct => value == null ? null : func(value);
+
+        public static TResult Maybe<T, TResult>(this T value, Func<T, TResult> func, TResult defaultResult) => value == null ? defaultResult : func(value);
 
         public static T With<T>(this T value, Action<T> action)
         {
