@@ -34,9 +34,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
         public override void Apply(T current)
         {
-            // The element name is the runtime type name and the name attribute holds ToString(),
-            // so two nodes of the same type can differ only in that attribute.
-            _xmlTextWriter.WriteStartElement(current.GetType().Name);
+            // The element name is the runtime type name, encoded as a valid XML name (a generic
+            // type's backtick becomes _x0060_), and the name attribute holds ToString(), so two
+            // nodes of the same type can differ only in that attribute.
+            _xmlTextWriter.WriteStartElement(XmlConvert.EncodeLocalName(current.GetType().Name));
             _xmlTextWriter.WriteAttributeString("name", current.ToString());
         }
     }

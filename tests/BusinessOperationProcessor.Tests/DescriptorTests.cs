@@ -1,5 +1,6 @@
 using System.IO;
 using System.Xml;
+using System.Xml.Linq;
 using VALNEVIK.ARLive.BusinessOperationProcessor;
 using VALNEVIK.ARLive.BusinessOperationProcessor.Visitor;
 using VALNEVIK.Huxley.API.Operations;
@@ -20,6 +21,11 @@ namespace BusinessOperationProcessor.Tests
         private class Other : Named
         {
             public Other(string name) : base(name) { }
+        }
+
+        private class Generic<T> : Named
+        {
+            public Generic(string name) : base(name) { }
         }
 
         private static Tree<IBusinessOperation> ThreeLevels()
@@ -44,6 +50,14 @@ namespace BusinessOperationProcessor.Tests
             var text = new StringWriter();
             ThreeLevels().Apply(new XmlDescriptor<IBusinessOperation>(new XmlTextWriter(text)), v => v);
             Assert.EndsWith("<Named name=\"root\"><Named name=\"a\"><Other name=\"a1\" /></Named><Named name=\"b\" /></Named>", text.ToString());
+        }
+
+        [Fact]
+        public void XmlDescriptorGivesAGenericNodeAValidElementName()
+        {
+            var text = new StringWriter();
+            new Tree<IBusinessOperation>(new Generic<int>("g")).Apply(new XmlDescriptor<IBusinessOperation>(new XmlTextWriter(text)), v => v);
+            Assert.Equal("Generic_x0060_1", XDocument.Parse(text.ToString()).Root.Name.LocalName);
         }
 
         [Fact]
