@@ -392,6 +392,17 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             return result;
         }
 
+        private static EtpDetailEntity Map(ISAPIEtpInformation source)
+        {
+            var result = new EtpDetailEntity { RecordId = source.Id, IsNew = source.IsNew };
+            if (source.ChangeCtr != null)
+            {
+                result.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+            }
+
+            return result;
+        }
+
         private static ReportableEmployeePaymentSummaryFieldEntity Map(ISAPIExemptFringeBenefitEmployeePaymentSummaryField source)
         {
             // The exempt field gets Type 5 and the plain fringe benefit field below gets Type 4.

@@ -1,6 +1,7 @@
 // Stands in for the LLBLGen Pro ORM runtime (SD.LLBLGen.Pro.ORMSupportClasses), which no package registry serves.
 namespace SD.LLBLGen.Pro.ORMSupportClasses
 {
+    using System;
     using System.Collections.Generic;
     using System.Linq;
 
@@ -68,7 +69,18 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
         }
     }
 
-    public class EntityCollection<TEntity> : List<TEntity> where TEntity : EntityBase2 { }
+    // As in the ORM, adding an entity to a related collection sets the entity's reference to the collection's owner.
+    public class EntityCollection<TEntity> : List<TEntity> where TEntity : EntityBase2
+    {
+        private readonly Action<TEntity> setOwner;
+        public EntityCollection(Action<TEntity> setOwner = null) => this.setOwner = setOwner;
+
+        public new void Add(TEntity entity)
+        {
+            setOwner?.Invoke(entity);
+            base.Add(entity);
+        }
+    }
 
     public interface IEntityUidSupport
     {

@@ -70,14 +70,14 @@ namespace BusinessOperationProcessor.Tests
         [Fact]
         public void AccountCarriesItsBankDetailsAndRowVersion()
         {
-            AccountBankDetail Bank(int id, string code) => new AccountBankDetail { RecordID = id, BankCode = code, BankingDetails = new BankingDetails() };
+            AccountBankDetail Bank(int id, string code) => new AccountBankDetail { RecordID = id, BankCode = code, BankingDetails = new BankingDetails { BankName = "Bank " + code } };
             var account = new Account { Id = 7, IsNew = true, ChangeCtr = Ctr, AccountName = "Cheque", SubType = AccountSubType.Bank, LastCheckNumber = 100, AccountBankDetail = { Bank(0, "A"), Bank(5, "B") } };
 
             var entity = MapToEntity.Map<Account, AccountEntity>(account);
 
             Assert.Equal((7, "Cheque", (short)AccountSubType.Bank, (int?)100, true), (entity.RecordId, entity.AccountName, entity.SubAcctType, entity.LastCheckNumber, entity.IsNew));
             // A bank detail without a saved id is new; one with an id is an update.
-            Assert.Equal(new[] { ("A", true), ("B", false) }, entity.AccountBankDetails.Select(d => (d.BankCode, d.IsNew)));
+            Assert.Equal(new[] { ("A", true, "Bank A"), ("B", false, "Bank B") }, entity.AccountBankDetails.Select(d => (d.BankCode, d.IsNew, d.BankingDetail.BankName)));
             var field = entity.Fields["ChangeCtr"];
             RowVersion(field);
             Assert.NotSame(Ctr, field.CurrentValue);
@@ -227,6 +227,18 @@ namespace BusinessOperationProcessor.Tests
             Assert.Equal(new[] { 11, 12 }, entity.TimeSheetEntryTransaction.TimeSheetEntryTransactionLines.Select(l => l.TimeSheetEntryId));
             var slip = Assert.Single(entity.ActivitySlipTransaction.ActivitySlipTransactionLines);
             Assert.Equal((21, (decimal?)3, (DateTime?)Day), (slip.ActivitySlipId, slip.PaidToEmployeeAmount, entity.ActivitySlipTransaction.ActivitySlipTransactionDate));
+        }
+
+        [Fact]
+        public void PaymentSummaryMapsItsEtpInformation()
+        {
+            var etp = New<ISAPIEtpInformation>(e => { e.Id = 6; e.ChangeCtr = Ctr; });
+            var summary = New<ISAPIEmployeePaymentSummary>(s => { s.Id = 2; s.EtpInformation = etp; s.Lines = new List<object>(); });
+
+            var entity = MapToEntity.Map<ISAPIEmployeePaymentSummary, EmployeePaymentSummaryEntity>(summary);
+
+            Assert.Equal((6, false), (entity.EtpDetail.RecordId, entity.EtpDetail.IsNew));
+            RowVersion(entity.EtpDetail.Fields["ChangeCtr"]);
         }
 
         [Fact]

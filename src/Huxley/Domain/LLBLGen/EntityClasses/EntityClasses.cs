@@ -36,6 +36,7 @@ namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
         public bool CreateBankFile { get => Get<bool>(); set => Set(value); }
         public int? DirectEntryUserId { get => Get<int?>(); set => Set(value); }
         public bool IncludeSelfBalancingTransaction { get => Get<bool>(); set => Set(value); }
+        public BankingDetailEntity BankingDetail { get; set; }
     }
 
     public class AccountEntity : CommonEntityBase
@@ -138,7 +139,7 @@ namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
     public class BankingDetailEntity : CommonEntityBase
     {
         private static readonly string[] FieldNames = { "RecordId", "AbaaccountNumber", "AccountName", "AccountNumber", "BankName", "BankNumber", "Detail1", "Detail2", "Detail3", "FinancialInstitutionName", "ChangeCtr" };
-        public BankingDetailEntity() : base(FieldNames) { }
+        public BankingDetailEntity() : base(FieldNames) => AccountBankDetails = new(detail => detail.BankingDetail = this);
         public int RecordId { get => Get<int>(); set => Set(value); }
         public string AbaaccountNumber { get => Get<string>(); set => Set(value); }
         public string AccountName { get => Get<string>(); set => Set(value); }
@@ -149,7 +150,7 @@ namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
         public string Detail2 { get => Get<string>(); set => Set(value); }
         public string Detail3 { get => Get<string>(); set => Set(value); }
         public string FinancialInstitutionName { get => Get<string>(); set => Set(value); }
-        public EntityCollection<AccountBankDetailEntity> AccountBankDetails { get; } = new();
+        public EntityCollection<AccountBankDetailEntity> AccountBankDetails { get; }
     }
 
     public class BusinessEventEntity : CommonEntityBase
@@ -493,8 +494,15 @@ namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
         public int RecordId { get => Get<int>(); set => Set(value); }
         public int? EmployeePayrollDetailsId { get => Get<int?>(); set => Set(value); }
         public int? PaymentSummarySessionId { get => Get<int?>(); set => Set(value); }
-        public CommonEntityBase EtpDetail { get; set; }
+        public EtpDetailEntity EtpDetail { get; set; }
         public EntityCollection<ReportableEmployeePaymentSummaryFieldEntity> ReportableEmployeePaymentSummaryFields { get; } = new();
+    }
+
+    public class EtpDetailEntity : CommonEntityBase
+    {
+        private static readonly string[] FieldNames = { "RecordId", "ChangeCtr" };
+        public EtpDetailEntity() : base(FieldNames) { }
+        public int RecordId { get => Get<int>(); set => Set(value); }
     }
 
     public class EventPropertyEntity : CommonEntityBase

@@ -53,9 +53,15 @@ namespace VALNEVIK.Huxley.Services.API.PayrollAU.Entities
         byte[] ChangeCtr { get; }
         int? EmployeePayrollDetailsId { get; }
         int? PaymentSummarySessionId { get; }
-        object EtpInformation { get; }
+        ISAPIEtpInformation EtpInformation { get; }
         // Standard, nameable, superannuation and fringe benefit fields; each is mapped by its own type.
         IList<object> Lines { get; }
+    }
+    public interface ISAPIEtpInformation
+    {
+        int Id { get; }
+        bool IsNew { get; }
+        byte[] ChangeCtr { get; }
     }
     public interface ISAPIReportableEmployeePaymentSummaryField
     {
