@@ -3,6 +3,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 {
     using System;
     using System.Collections.Generic;
+    using System.Collections.ObjectModel;
     using System.Linq;
 
     public interface IEntityFieldCore
@@ -70,15 +71,24 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
     }
 
     // As in the ORM, adding an entity to a related collection sets the entity's reference to the collection's owner.
-    public class EntityCollection<TEntity> : List<TEntity> where TEntity : EntityBase2
+    public class EntityCollection<TEntity> : Collection<TEntity> where TEntity : EntityBase2
     {
         private readonly Action<TEntity> setOwner;
         public EntityCollection(Action<TEntity> setOwner = null) => this.setOwner = setOwner;
 
-        public new void Add(TEntity entity)
+        public void AddRange(IEnumerable<TEntity> entities)
+        {
+            foreach (var entity in entities)
+            {
+                Add(entity);
+            }
+        }
+
+        // Every way in (Add, Insert, AddRange) passes here.
+        protected override void InsertItem(int index, TEntity entity)
         {
             setOwner?.Invoke(entity);
-            base.Add(entity);
+            base.InsertItem(index, entity);
         }
     }
 
