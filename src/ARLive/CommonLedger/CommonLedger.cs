@@ -4,6 +4,7 @@ using System.Linq;
 using VALNEVIK.ARLive.API.Entities;
 using VALNEVIK.ARLive.QueryRepository.Utilities;
 using VALNEVIK.Huxley.API.Entities.ProfitSplit;
+using VALNEVIK.Huxley.API.Extensions;
 using VALNEVIK.Huxley.API.Operations;
 using VALNEVIK.Huxley.Utilities.Core;
 
@@ -71,6 +72,6 @@ namespace VALNEVIK.ARLive.CommonLedger
         private static decimal Cents(decimal value) => Math.Round(value, 2, MidpointRounding.AwayFromZero);
 
         private static DateTime StartOfYear(IProfitSplit profitSplit) =>
-            new DateTime(profitSplit.FiscalYear, profitSplit.LastFiscalMonth, 1).AddMonths(1).AddYears(-1);
+            AccountingPropertiesExtensions.StartOfFinancialYear(profitSplit.FiscalYear, profitSplit.LastFiscalMonth);
     }
 }

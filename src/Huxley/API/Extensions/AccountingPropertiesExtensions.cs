@@ -5,8 +5,11 @@ namespace VALNEVIK.Huxley.API.Extensions
 {
     public static class AccountingPropertiesExtensions
     {
-        // The first day after the last fiscal month of the year before the current fiscal year.
         public static DateTime StartOfFinancialYear(this IAccountingProperties properties) =>
-            new DateTime(properties.CurrentFiscalYear, properties.LastFiscalMonth, 1).AddMonths(1).AddYears(-1);
+            StartOfFinancialYear(properties.CurrentFiscalYear, properties.LastFiscalMonth);
+
+        // The first day after the last fiscal month of the year before the fiscal year.
+        public static DateTime StartOfFinancialYear(int fiscalYear, int lastFiscalMonth) =>
+            new DateTime(fiscalYear, lastFiscalMonth, 1).AddMonths(1).AddYears(-1);
     }
 }
