@@ -68,62 +68,39 @@ namespace VALNEVIK.ARLive.BusinessOperations
         public ISuperannuationFund Instance { get; set; }
     }
 
-    public class SuperBatchPaymentOperation : IBusinessOperation
+    public class SuperBatchPaymentOperation(IPaySuperannuationEvent instance, string superBatchId, string statusMessage, int statusCode) : IBusinessOperation
     {
-        public SuperBatchPaymentOperation(IPaySuperannuationEvent instance, string superBatchId, string statusMessage, int statusCode)
-        {
-            Instance = instance;
-            SuperBatchId = superBatchId;
-            StatusMessage = statusMessage;
-            StatusCode = statusCode;
-        }
-
-        public IPaySuperannuationEvent Instance { get; }
-        public string SuperBatchId { get; }
-        public string StatusMessage { get; }
-        public int StatusCode { get; }
+        public IPaySuperannuationEvent Instance { get; } = instance;
+        public string SuperBatchId { get; } = superBatchId;
+        public string StatusMessage { get; } = statusMessage;
+        public int StatusCode { get; } = statusCode;
     }
 
-    public class UpdateSuperBatchStatusBusinessOperation : IBusinessOperation
+    public class UpdateSuperBatchStatusBusinessOperation(ISuperBatchPayment instance) : IBusinessOperation
     {
-        public UpdateSuperBatchStatusBusinessOperation(ISuperBatchPayment instance) => Instance = instance;
-        public ISuperBatchPayment Instance { get; }
+        public ISuperBatchPayment Instance { get; } = instance;
     }
 
-    public class UpdateCompanySettingsRegisteredForSuperBusinessOperation : IBusinessOperation
+    public class UpdateCompanySettingsRegisteredForSuperBusinessOperation(ICompanySettingsProjection instance, int liveSuperRegistrationStatus) : IBusinessOperation
     {
-        public UpdateCompanySettingsRegisteredForSuperBusinessOperation(ICompanySettingsProjection instance, int liveSuperRegistrationStatus)
-        {
-            Instance = instance;
-            LiveSuperRegistrationStatus = liveSuperRegistrationStatus;
-        }
-
-        public ICompanySettingsProjection Instance { get; }
-        public int LiveSuperRegistrationStatus { get; }
+        public ICompanySettingsProjection Instance { get; } = instance;
+        public int LiveSuperRegistrationStatus { get; } = liveSuperRegistrationStatus;
     }
 
-    public class UpdateCompanySettingsSuperServiceStatusBusinessOperation : IBusinessOperation
+    public class UpdateCompanySettingsSuperServiceStatusBusinessOperation(ICompanySettingsProjection instance, int liveSuperServiceAvailabilityStatus) : IBusinessOperation
     {
-        public UpdateCompanySettingsSuperServiceStatusBusinessOperation(ICompanySettingsProjection instance, int liveSuperServiceAvailabilityStatus)
-        {
-            Instance = instance;
-            LiveSuperServiceAvailabilityStatus = liveSuperServiceAvailabilityStatus;
-        }
-
-        public ICompanySettingsProjection Instance { get; }
-        public int LiveSuperServiceAvailabilityStatus { get; }
+        public ICompanySettingsProjection Instance { get; } = instance;
+        public int LiveSuperServiceAvailabilityStatus { get; } = liveSuperServiceAvailabilityStatus;
     }
 
-    public class UpdateLiveCardRegistrationBusinessOperation : IBusinessOperation
+    public class UpdateLiveCardRegistrationBusinessOperation(ILiveCardRegistrationProjection instance) : IBusinessOperation
     {
-        public UpdateLiveCardRegistrationBusinessOperation(ILiveCardRegistrationProjection instance) => Instance = instance;
-        public ILiveCardRegistrationProjection Instance { get; }
+        public ILiveCardRegistrationProjection Instance { get; } = instance;
     }
 
-    public class UpdateSuperannuationFundBusinessOperation : IBusinessOperation
+    public class UpdateSuperannuationFundBusinessOperation(string superFundIdentifier) : IBusinessOperation
     {
-        public UpdateSuperannuationFundBusinessOperation(string superFundIdentifier) => SuperFundIdentifier = superFundIdentifier;
-        public string SuperFundIdentifier { get; }
+        public string SuperFundIdentifier { get; } = superFundIdentifier;
     }
 
     public class UpdateSuperannuationFundIsPaySuperFundBusinessOperation : IBusinessOperation { }

@@ -34,33 +34,24 @@ namespace VALNEVIK.ARLive.BusinessOperations.SmartBills
         public bool UpdateLink() => new TrinityDocumentStore().UpdateLink(CdfId, DocumentId, BusinessEventLifecycleUid);
     }
 
-    public class DeleteLinkedDocumentBusinessOperation : IBusinessOperation
+    public class DeleteLinkedDocumentBusinessOperation(Guid documentId) : IBusinessOperation
     {
-        public DeleteLinkedDocumentBusinessOperation(Guid documentId) => DocumentId = documentId;
-        public Guid DocumentId { get; }
+        public Guid DocumentId { get; } = documentId;
     }
 
-    public class SaveLinkedDocumentIfNotExistsBusinessOperation : IBusinessOperation
+    public class SaveLinkedDocumentIfNotExistsBusinessOperation(ILinkedDocument linkedDocument) : IBusinessOperation
     {
-        public SaveLinkedDocumentIfNotExistsBusinessOperation(ILinkedDocument linkedDocument) => LinkedDocument = linkedDocument;
-        public ILinkedDocument LinkedDocument { get; }
+        public ILinkedDocument LinkedDocument { get; } = linkedDocument;
     }
 
-    public class UpdateLinkedDocumentBusinessOperation : IBusinessOperation
+    public class UpdateLinkedDocumentBusinessOperation(ILinkedDocument linkedDocument) : IBusinessOperation
     {
-        public UpdateLinkedDocumentBusinessOperation(ILinkedDocument linkedDocument) => LinkedDocument = linkedDocument;
-        public ILinkedDocument LinkedDocument { get; }
+        public ILinkedDocument LinkedDocument { get; } = linkedDocument;
     }
 
-    public class UpdateCompanySettingsSmartBillsLastRequestBusinessOperation : IBusinessOperation
+    public class UpdateCompanySettingsSmartBillsLastRequestBusinessOperation(ICompanySettingsProjection instance, DateTime smartBillsLastRequest) : IBusinessOperation
     {
-        public UpdateCompanySettingsSmartBillsLastRequestBusinessOperation(ICompanySettingsProjection instance, DateTime smartBillsLastRequest)
-        {
-            Instance = instance;
-            SmartBillsLastRequest = smartBillsLastRequest;
-        }
-
-        public ICompanySettingsProjection Instance { get; }
-        public DateTime SmartBillsLastRequest { get; }
+        public ICompanySettingsProjection Instance { get; } = instance;
+        public DateTime SmartBillsLastRequest { get; } = smartBillsLastRequest;
     }
 }
