@@ -37,13 +37,8 @@ namespace BusinessOperationProcessor.Tests
             return op;
         }
 
-        private static Tree<IBusinessOperation> Map(params IBusinessOperation[] operations)
-        {
-            var tree = new Tree<IBusinessOperation>(new RootBusinessOperation());
-            foreach (var operation in operations)
-                tree.AddChild(operation);
-            return tree.Apply(new ExternalServiceOperationMappingVisitor(), v => v.Root);
-        }
+        private static Tree<IBusinessOperation> Map(params IBusinessOperation[] operations) =>
+            Fixtures.Tree(new RootBusinessOperation(), operations).Apply(new ExternalServiceOperationMappingVisitor(), v => v.Root);
 
         private static List<IBusinessOperation> Items(Tree<IBusinessOperation> root) => root.Children.Select(c => c.Item).ToList();
 
@@ -228,8 +223,7 @@ namespace BusinessOperationProcessor.Tests
         public void SuperannuationFundVisitorRegistersAFundAndCopiesTheIdentifierBack()
         {
             var fund = ARLiveDynamicType<ISuperannuationFund>.NewInstance();
-            var tree = new Tree<IBusinessOperation>(new RootBusinessOperation());
-            tree.AddChild(Op(new RegisterSuperFundBusinessOperation { Instance = fund }));
+            var tree = Fixtures.Tree(new RootBusinessOperation(), Op(new RegisterSuperFundBusinessOperation { Instance = fund }));
             var update = Assert.IsType<UpdateSuperannuationFundBusinessOperation>(tree.Apply(new SuperannuationFundOperationVisitor(), v => v.Root).Children[0].Item);
             Assert.False(string.IsNullOrEmpty(update.SuperFundIdentifier));
             Assert.Equal(update.SuperFundIdentifier, fund.SuperFundIdentifier);
@@ -274,8 +268,7 @@ namespace BusinessOperationProcessor.Tests
             var store = new TrinityDocumentStore();
             var id = store.AddDocument(_cdfId);
             var lifecycle = Guid.NewGuid();
-            var tree = new Tree<IBusinessOperation>(new RootBusinessOperation());
-            tree.AddChild(new LinkTrinityDocumentBusinessOperation { CdfId = _cdfId, DocumentId = id, BusinessEventLifecycleUid = lifecycle });
+            var tree = Fixtures.Tree(new RootBusinessOperation(), new LinkTrinityDocumentBusinessOperation { CdfId = _cdfId, DocumentId = id, BusinessEventLifecycleUid = lifecycle });
             tree.Apply(new InTrayVisitor(), v => v);
             Assert.Equal(lifecycle, store.GetLink(_cdfId, id));
         }

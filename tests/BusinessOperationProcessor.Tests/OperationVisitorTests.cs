@@ -6,7 +6,6 @@ using VALNEVIK.ARLive.BusinessOperationProcessor.Events;
 using VALNEVIK.ARLive.BusinessOperationProcessor.Visitor;
 using VALNEVIK.ARLive.BusinessOperations;
 using VALNEVIK.ARLive.DatabaseOperations.LLBLGen;
-using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Entities.PayrollAU;
 using VALNEVIK.Huxley.API.Enums;
@@ -21,6 +20,7 @@ using VALNEVIK.Huxley.Utilities.AuditHistoryNotifications;
 using VALNEVIK.Huxley.Utilities.Core;
 using VALNEVIK.Huxley.Utilities.EventEmitter;
 using Xunit;
+using static BusinessOperationProcessor.Tests.Fixtures;
 
 namespace BusinessOperationProcessor.Tests
 {
@@ -47,21 +47,7 @@ namespace BusinessOperationProcessor.Tests
             public DateTime PayPeriodEnd { get; set; }
         }
 
-        private static T Make<T>(object values)
-        {
-            var item = ARLiveDynamicType<T>.NewInstance();
-            foreach (var property in values.GetType().GetProperties())
-                item.GetType().GetProperty(property.Name).SetValue(item, property.GetValue(values));
-            return item;
-        }
-
-        private static Tree<IBusinessOperation> Tree(params IBusinessOperation[] children)
-        {
-            var root = new Tree<IBusinessOperation>(new RootBusinessOperation());
-            foreach (var child in children)
-                root.AddChild(child);
-            return root;
-        }
+        private static Tree<IBusinessOperation> Tree(params IBusinessOperation[] children) => Fixtures.Tree(new RootBusinessOperation(), children);
 
         private static List<T> Added<T>(Tree<IBusinessOperation> root) => root.Children.Select(c => c.Item).OfType<T>().ToList();
 

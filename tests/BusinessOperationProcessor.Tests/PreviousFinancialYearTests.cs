@@ -5,7 +5,6 @@ using System.Linq;
 using VALNEVIK.ARLive.API.Entities;
 using VALNEVIK.ARLive.BusinessOperationProcessor.Visitor;
 using VALNEVIK.ARLive.BusinessOperations;
-using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.ARLive.QueryRepository.Utilities;
 using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Core;
@@ -16,6 +15,7 @@ using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Services.API.Events;
 using VALNEVIK.Huxley.Utilities.Core;
 using Xunit;
+using static BusinessOperationProcessor.Tests.Fixtures;
 
 namespace BusinessOperationProcessor.Tests
 {
@@ -36,14 +36,6 @@ namespace BusinessOperationProcessor.Tests
             public int CurrentFiscalYear => 2024;
             public int LastFiscalMonth => 6;
             public DateTime StartOfFinancialYear => new DateTime(2023, 7, 1);
-        }
-
-        private static T Make<T>(object values)
-        {
-            var item = ARLiveDynamicType<T>.NewInstance();
-            foreach (var property in values.GetType().GetProperties())
-                item.GetType().GetProperty(property.Name).SetValue(item, property.GetValue(values));
-            return item;
         }
 
         private static IMutableAmount Amount(decimal value) => Make<IMutableAmount>(new { Value = value });

@@ -8,6 +8,7 @@ using VALNEVIK.ARLive.BusinessOperations;
 using VALNEVIK.Huxley.API.Operations;
 using VALNEVIK.Huxley.Utilities.Core;
 using Xunit;
+using static BusinessOperationProcessor.Tests.Fixtures;
 
 namespace BusinessOperationProcessor.Tests
 {
@@ -34,17 +35,6 @@ namespace BusinessOperationProcessor.Tests
             public IBusinessOperation AddBusinessOperation(GetOnlineInvoiceViaPopeyeResultBusinessOperation operation) => Record("emailInvoice", operation, new Answer { Request = operation });
             public IBusinessOperation GetOnlinePaymentSettings(OnlinePaymentSettingsRequestBusinessOperation operation) => Record("settings", operation, new Answer { Request = operation });
             public IBusinessOperation GetInvoiceControls(InvoiceControlsRequestBusinessOperation operation) => Record("controls", operation, new Answer { Request = operation });
-        }
-
-        private static Tree<IBusinessOperation> Tree(IBusinessOperation root, params IBusinessOperation[] children)
-        {
-            var tree = new Tree<IBusinessOperation>(root);
-            foreach (var child in children)
-            {
-                tree.AddChild(child);
-            }
-
-            return tree;
         }
 
         // The mapped tree's items in order: root first, then its children.
