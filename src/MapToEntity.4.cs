@@ -43,7 +43,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             target.IsEditable = source.IsFinanciallyEditable;
             target.IsNew = source.IsNew;
             foreach (var line in source.Lines)
-                target.BusinessEventLinesUsingParent.Add(Map((CashReceiptEventLine)line));
+                target.BusinessEventLinesUsingParent.Add(Map((dynamic)line));
             target.Memo = source.Memo;
             // These helpers return the entity, so the result must be assigned back. They run after
             // the scalar fields, so any field they set overrides the values above.

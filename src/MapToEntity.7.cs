@@ -281,11 +281,11 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             VALNEVIK.Huxley.API.Projections.IPayRunReferenceDataContainer referenceDataContainer = document.ReferenceDataContainer;
 
             // The reference data is detached so the pay run JSON leaves it out; it is serialized
-            // on its own below. The container is not put back, so the caller's document still has
-            // a null ReferenceDataContainer after this returns.
+            // on its own below, and put back on the caller's document.
             document.ReferenceDataContainer = null;
             // The two strings are compressed separately, so each column can be read back alone.
             string jsonData = VALNEVIK.Huxley.Utilities.Compression.StringCompressor.Compress(serializer.Serialize(document));
+            document.ReferenceDataContainer = referenceDataContainer;
             string referenceData = VALNEVIK.Huxley.Utilities.Compression.StringCompressor.Compress(serializer.Serialize(referenceDataContainer));
             VALNEVIK.Huxley.API.Projections.IPayRunDocumentProjection blobData = VALNEVIK.ARLive.Dynamic.ARLiveDynamicType<VALNEVIK.Huxley.API.Projections.IPayRunDocumentProjection>.NewInstance();
             blobData.ActivePayRun = jsonData;

@@ -155,13 +155,14 @@ namespace BusinessOperationProcessor.Tests
             var receipt = new CashReceiptEvent
             {
                 EventId = "CR1", Amount = Amt(22), DocumentActionIntended = 1, PaymentBankingDetails = New<IBankPaymentDetails>(d => { d.PaymentMethodId = 3; d.ChequeNumber = "123"; }),
-                Lines = { new CashReceiptEventLine { LineNumber = 1, Amount = Amt(20), TaxTransaction = Tax(2) }, new CashReceiptEventLine { LineNumber = 2, Amount = Amt(2), UnitCount = 1 } }
+                Lines = { new CashReceiptEventLine { LineNumber = 1, Amount = Amt(20), TaxTransaction = Tax(2) }, new CashReceiptEventLine { LineNumber = 2, Amount = Amt(2), UnitCount = 1 },
+                    New<ISAPICashReceiptEventAdjustmentLine>() }
             };
 
             var entity = Map(receipt);
 
             Assert.Equal((5, "CR1", (decimal?)22, (decimal?)2, (int?)1), (entity.Type, entity.Description, entity.CachedAmount, entity.CachedTaxAmount, entity.DeliveryIntention));
-            Assert.Equal(new[] { (6, (int?)1, (decimal?)null, true), (6, 2, 1, false) },
+            Assert.Equal(new[] { (6, (int?)1, (decimal?)null, true), (6, 2, 1, false), (36, null, null, false) },
                 entity.BusinessEventLinesUsingParent.Select(l => ((int)l.Type, l.LineNumber, l.UnitCount, l.TaxTransaction != null)));
             Assert.Equal((3, "123"), (entity.PaymentDetail.PaymentMethodId, entity.PaymentDetail.ChequeNumber));
         }
@@ -368,10 +369,12 @@ namespace BusinessOperationProcessor.Tests
         {
             var document = New<ITestPayRun>(d => { d.Name = "May"; d.ReferenceDataContainer = New<ITestReferenceData>(r => r.Payee = "Jo"); });
 
+            var referenceData = document.ReferenceDataContainer;
+
             var entity = MapToEntity.Map<ITestPayRun, PayRunDocumentEntity>(document);
 
-            Assert.Null(document.ReferenceDataContainer);
-            Assert.Equal(System.Text.Json.JsonSerializer.Serialize(document, document.GetType()), Unzip(entity.ActivePayRun));
+            Assert.Same(referenceData, document.ReferenceDataContainer);
+            Assert.Equal("{\"Name\":\"May\",\"ChangeCtr\":null,\"ReferenceDataContainer\":null}", Unzip(entity.ActivePayRun));
             Assert.Equal("{\"Payee\":\"Jo\"}", Unzip(entity.ReferenceData));
         }
 
