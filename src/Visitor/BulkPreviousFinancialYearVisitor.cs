@@ -215,13 +215,14 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                 return;
             }
 
+            // The clone is taken before the generator changes the distribution in place.
+            var clone = (ISAPIGeneralAccountingEvent)profitAndLossDistribution.CloneObject();
             var adjustment = GenerateProfitSplitDistribution(context, transactionDate, profitAndLossDistribution, transactionTotalAmount);
             if (adjustment == null)
             {
                 return;
             }
 
-            var clone = (ISAPIGeneralAccountingEvent)profitAndLossDistribution.CloneObject();
             this.GeneralAccountingService.UpdateItem(context, adjustment, clone);
         }
 

@@ -243,9 +243,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             superService.AuthenticationToken = firstBusinessOperation.Token;
             superService.CdfId = firstBusinessOperation.CdfId;
 
-            // Only the first operation's BatchPaymentId is sent; the other operations in the list
-            // add nothing to the call.
-            superService.UpdateReversalCompleted(firstBusinessOperation.BatchPaymentId);
+            // The first operation's credentials serve the whole list; each operation's
+            // BatchPaymentId is sent.
+            foreach (var businessOperation in businessOperations)
+                superService.UpdateReversalCompleted(businessOperation.BatchPaymentId);
         }
 
         /// <summary>

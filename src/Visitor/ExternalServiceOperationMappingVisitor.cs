@@ -55,17 +55,16 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             }
 
 
-            // These are assigned for every input that reaches this point, so a later non-matching
-            // operation resets them to null and only the last operation visited can be acted on.
-            _getTrinityDocumentsBusinessOperation = input as RetrieveTrinityDocumentsBusinessOperation;
-            _deleteTrinityDocumentBusinessOperation = input as DeleteTrinityDocumentBusinessOperation;
+            // A later operation of another type keeps these; only the last retrieve and the last
+            // delete visited are acted on.
+            _getTrinityDocumentsBusinessOperation = input as RetrieveTrinityDocumentsBusinessOperation ?? _getTrinityDocumentsBusinessOperation;
+            _deleteTrinityDocumentBusinessOperation = input as DeleteTrinityDocumentBusinessOperation ?? _deleteTrinityDocumentBusinessOperation;
 
             // The dynamic cast makes overload resolution happen at run time against the concrete
             // operation type, so each type reaches its own AddBusinessOperation overload.
             var output = ExternalServiceOperationMappers.AddBusinessOperation((dynamic)input);
-            // The field is also overwritten on every mapped operation, so only the last mapped
-            // output counts.
-            _updateCompanySettingsRegisteredForSuperBusinessOperation = output as UpdateCompanySettingsRegisteredForSuperBusinessOperation;
+            // Kept when a later output is of another type, so the last settings update counts.
+            _updateCompanySettingsRegisteredForSuperBusinessOperation = output as UpdateCompanySettingsRegisteredForSuperBusinessOperation ?? _updateCompanySettingsRegisteredForSuperBusinessOperation;
             return output;
 
         }

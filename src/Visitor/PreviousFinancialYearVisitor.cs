@@ -171,15 +171,15 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             if (profitSplitDistribution == null || endOfYearAdjustment.DateOccurred.Date != profitSplitDistribution.DateOccurred.Date)
                 return;
 
+            // The event returned by the generator is the same object as profitSplitDistribution,
+            // so the copy is taken before it changes the amounts.
+            var originalProfitSplitDistribution = (ISAPIGeneralAccountingEvent) profitSplitDistribution.CloneObject();
+
             var updatedProfitSplitDistribution =
                 GenerateProfitSplitDistribution(context, transactionDate, profitSplitDistribution, transactionTotalAmount);
 
             if (updatedProfitSplitDistribution == null)
                 return;
-
-            // The event returned by the generator is the same object as profitSplitDistribution,
-            // so this copy already holds the changed amounts.
-            var originalProfitSplitDistribution = (ISAPIGeneralAccountingEvent) profitSplitDistribution.CloneObject();
 
             GeneralAccountingService.UpdateItem(context, updatedProfitSplitDistribution, originalProfitSplitDistribution);
         }

@@ -40,6 +40,8 @@ namespace BusinessOperationProcessor.Tests
         private static Tree<IBusinessOperation> Map(params IBusinessOperation[] operations) =>
             Fixtures.Tree(new RootBusinessOperation(), operations).Apply(new ExternalServiceOperationMappingVisitor(), v => v.Root);
 
+        private static readonly IBusinessOperation Other = new DeleteLinkedDocumentBusinessOperation(Guid.Empty);
+
         private static List<IBusinessOperation> Items(Tree<IBusinessOperation> root) => root.Children.Select(c => c.Item).ToList();
 
         private static ICompanySettingsProjection Settings(int superStatus, int serviceStatus)
@@ -78,12 +80,13 @@ namespace BusinessOperationProcessor.Tests
         {
             Service().UpdateCompanyFile(serverStatus, 0, Email);
             var settings = Settings(storedStatus, 0);
-            var items = Items(Map(new GetLiveSuperServiceRegistrationStatusBusinessOperation { LiveSuperApiUrl = Url, AppVersion = Version, CdfId = _cdfId, CompanySettingsProjection = settings }));
+            // An operation mapped after the status check does not stop the fund update.
+            var items = Items(Map(new GetLiveSuperServiceRegistrationStatusBusinessOperation { LiveSuperApiUrl = Url, AppVersion = Version, CdfId = _cdfId, CompanySettingsProjection = settings }, Other));
             var update = Assert.IsType<UpdateCompanySettingsRegisteredForSuperBusinessOperation>(items[0]);
             Assert.Same(settings, update.Instance);
             Assert.Equal(serverStatus, update.LiveSuperRegistrationStatus);
             Assert.Equal(marksFunds, items.OfType<UpdateSuperannuationFundIsPaySuperFundBusinessOperation>().Count() == 1);
-            Assert.Equal(marksFunds ? 2 : 1, items.Count);
+            Assert.Equal(marksFunds ? 3 : 2, items.Count);
         }
 
         [Fact]
@@ -175,13 +178,14 @@ namespace BusinessOperationProcessor.Tests
         public void ReversalCompletedReachesTheServiceAndAddsNothing()
         {
             Service().UpdateCompanyFile(20, 0, Email);
-            var id = CreatePayment();
-            AuthoriseWithService(id);
-            var reversal = Op(new UpdateReversalCompletedWithLiveSuperBusinessOperation { BatchPaymentId = id });
-            Assert.Equal(new IBusinessOperation[] { reversal }, Items(Map(reversal)));
+            var ids = new[] { CreatePayment(), CreatePayment() };
+            Array.ForEach(ids, AuthoriseWithService);
+            var reversals = ids.Select(id => (IBusinessOperation)Op(new UpdateReversalCompletedWithLiveSuperBusinessOperation { BatchPaymentId = id })).ToArray();
+            Assert.Equal(reversals, Items(Map(reversals)));
 
-            var update = (UpdateSuperBatchStatusBusinessOperation)Items(Map(Refresh(id, 2)))[1];
-            Assert.Equal((3, "Reversal Completed"), (update.Instance.BatchPaymentStatus.Code, update.Instance.BatchPaymentStatus.Message));
+            var updates = Items(Map(ids.Select(id => Refresh(id, 2)).ToArray())).Skip(2).Cast<UpdateSuperBatchStatusBusinessOperation>();
+            Assert.Equal(ids.Select(id => (id, 3, "Reversal Completed")),
+                updates.Select(u => (u.Instance.BatchPaymentId, u.Instance.BatchPaymentStatus.Code, u.Instance.BatchPaymentStatus.Message)));
         }
 
         private static IPaySuperEmployeeRegistrationProjection Employee(int cardId, string lastName)
@@ -236,12 +240,12 @@ namespace BusinessOperationProcessor.Tests
             var ids = new[] { store.AddDocument(_cdfId), store.AddDocument(_cdfId) };
             var settings = Settings(0, 0);
             var lastRequest = new DateTime(2020, 1, 1);
-            var items = Items(Map(new RetrieveTrinityDocumentsBusinessOperation { CdfId = _cdfId, CompanySettingsProjection = settings, LastRequest = lastRequest }));
+            var items = Items(Map(new RetrieveTrinityDocumentsBusinessOperation { CdfId = _cdfId, CompanySettingsProjection = settings, LastRequest = lastRequest }, Other));
 
-            var request = Assert.IsType<UpdateCompanySettingsSmartBillsLastRequestBusinessOperation>(items[1]);
+            var request = Assert.IsType<UpdateCompanySettingsSmartBillsLastRequestBusinessOperation>(items[2]);
             Assert.Same(settings, request.Instance);
             Assert.True(request.SmartBillsLastRequest > lastRequest);
-            var saved = items.Skip(2).Cast<SaveLinkedDocumentIfNotExistsBusinessOperation>().Select(s => s.LinkedDocument).ToList();
+            var saved = items.Skip(3).Cast<SaveLinkedDocumentIfNotExistsBusinessOperation>().Select(s => s.LinkedDocument).ToList();
             Assert.Equal(ids.OrderBy(i => i), saved.Select(d => d.DocumentId).OrderBy(i => i));
             Assert.All(saved, d => Assert.True((bool)((dynamic)d).IsNew && d.BusinessEventLifecycleUid == Guid.Empty));
 
@@ -256,7 +260,7 @@ namespace BusinessOperationProcessor.Tests
         {
             var id = new TrinityDocumentStore().AddDocument(_cdfId);
             var delete = new DeleteTrinityDocumentBusinessOperation { CdfId = _cdfId, DocumentId = id };
-            var removed = Assert.IsType<DeleteLinkedDocumentBusinessOperation>(Items(Map(delete))[1]);
+            var removed = Assert.IsType<DeleteLinkedDocumentBusinessOperation>(Items(Map(delete, Other))[2]);
             Assert.Equal(id, removed.DocumentId);
 
             Assert.Throws<ApplicationException>(() => Map(delete));
