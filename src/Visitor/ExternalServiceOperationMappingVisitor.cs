@@ -131,15 +131,15 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 
             if (_getTrinityDocumentsBusinessOperation != null)
             {
-                var (item1, item2) = _getTrinityDocumentsBusinessOperation.GetLatestDocuments();
+                var (latestDocumentDate, documentIds) = _getTrinityDocumentsBusinessOperation.GetLatestDocuments();
                 Root.AddChild(
                     new UpdateCompanySettingsSmartBillsLastRequestBusinessOperation(
                         _getTrinityDocumentsBusinessOperation.CompanySettingsProjection,
-                        item1 != DateTime.MinValue ? item1 : _getTrinityDocumentsBusinessOperation.LastRequest));
+                        latestDocumentDate != DateTime.MinValue ? latestDocumentDate : _getTrinityDocumentsBusinessOperation.LastRequest));
                 // A null id list adds the settings update but no linked documents.
-                if (item2 != null)
+                if (documentIds != null)
                 {
-                    foreach (var id in item2)
+                    foreach (var id in documentIds)
                     {
                         var newLinkedDocument = ARLiveDynamicType<ILinkedDocument>.NewInstance();
                         ((dynamic)newLinkedDocument).IsNew = true;
