@@ -105,7 +105,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			destination.IsHeader = source.IsHeader;
 			// OpeningBalance is cast to decimal; the entity column is decimal while the source
 			// type may differ.
-			destination.ConversionOpeningBalance = (decimal)source.OpeningBalance;
+			destination.ConversionOpeningBalance = source.OpeningBalance;
 			destination.ConversionOpeningBalanceForeign = source.OpeningBalanceForeign;
 			destination.IsSystem = source.IsSystem;
 			destination.IsVisible = source.IsVisible;
@@ -161,7 +161,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			destination.AcctType = (short)source.AccountType;
 			destination.ChartLevel = source.Level;
 			destination.ClassificationForStatementOfCashFlow = source.ClassificationForStatementOfCashFlow;
-			destination.ConversionOpeningBalance = (decimal)source.OpeningBalance;
+			destination.ConversionOpeningBalance = source.OpeningBalance;
 			// A missing foreign opening balance is stored as zero.
 			destination.ConversionOpeningBalanceForeign = source.OpeningBalanceForeign.GetValueOrDefault();
 			destination.DisplayInLocalCurrency = source.DisplayInLocalCurrency;
@@ -257,7 +257,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			destination.FormName = source.FormName;
 			// FormType is stored as its integer value, so reordering or renumbering that
 			// enumeration changes what is saved.
-			destination.FormType = (int)source.FormType;
+			destination.FormType = source.FormType;
 			return destination;
 		}
 		private static Entities.CompanySendEmailProfileEntity Map(Huxley.API.Entities.ICompanySendEmailProfile source)
@@ -273,7 +273,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			destination.CctoEmail = source.CctoEmail;
 			// SendEmailOption is stored as its integer value; the same renumbering concern
 			// applies.
-			destination.SendEmailOption = (int)source.SendEmailOption;
+			destination.SendEmailOption = source.SendEmailOption;
 			destination.IsNew = source.IsNew;
 
 			return destination;
@@ -316,11 +316,11 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			destination.InstallmentNumber = source.InstallmentNumber;
 			destination.Description = source.Description;
 			// The payment type and the schedule status are persisted as enumeration integers.
-			destination.PaymentType = (int)source.Type;
+			destination.PaymentType = source.Type;
 			destination.ReceivableAmount = source.ReceivableAmount;
 			destination.ReceivedAmount = source.ReceivedAmount;
 			destination.DueDate = source.DueDate;
-			destination.Status = (int)source.ScheduleStatus;
+			destination.Status = source.ScheduleStatus;
 			destination.RecordId = source.Id;
 			destination.IsNew = source.IsNew;
 

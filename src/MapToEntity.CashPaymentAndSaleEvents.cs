@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using BrightSword.SwissKnife;
 using VALNEVIK.Huxley.API.Entities;
@@ -7,7 +6,6 @@ using VALNEVIK.Huxley.BusinessLayer.Entities;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Services.API.Events;
-using VALNEVIK.Huxley.API.Enums;
 using VALNEVIK.ARLive.BusinessOperationProcessor;
 using SD.LLBLGen.Pro.ORMSupportClasses;
 
@@ -79,8 +77,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 				CurrencyExchangeRate = source.CurrencyExchangeRate,
 				DateOccurred = source.DateOccurred,
 				DateOccurredIs13Period = source.DateOccurredIs13Period,
-				DeliveryIntention = (int)source.DocumentActionIntended,
-				DeliveryAction = (int)source.DocumentActionPerformed,
+				DeliveryIntention = source.DocumentActionIntended,
+				DeliveryAction = source.DocumentActionPerformed,
 				CachedTaxAmount = source.Lines.OfType<ITaxableLine>().GetEffectiveTaxAmountTotal(),
 				CachedTaxAmountForeign = source.Lines.OfType<ITaxableLine>().GetEffectiveTaxAmountForeignTotal(),
 				Description = source.EventId,
@@ -118,7 +116,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			entity.Text02 = source.Text02;
 			entity.Text03 = source.Text03;
 			entity.Uid = source.UID;
-            entity.TransactionSource = (int?)source.CashPaymentEventSource;
+            entity.TransactionSource = source.CashPaymentEventSource;
 
             return entity;
 		}
@@ -149,7 +147,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 				IsSystem = false,
 				IsExcludedFromReportablePayments = false
 
-			}, (IBusinessEventBase)source);
+			}, source);
 
 			entity.AccountId = source.AccountId;
 			entity.ActivitySlipTransactionId = source.ActivitySlipTransactionId;
@@ -158,9 +156,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			entity.AllocatedAmount = source.AllocatedAmount.Maybe(a => (decimal?)a.Value);
 			// A new sale starts with no foreign allocation and nothing applied, whatever the
 			// source holds.
-			entity.AllocatedAmountForeign = (decimal?)0m;
-			entity.AppliedAmount = (decimal?)0m;
-			entity.AppliedAmountForeign = (decimal?)0m;
+			entity.AllocatedAmountForeign = 0m;
+			entity.AppliedAmount = 0m;
+			entity.AppliedAmountForeign = 0m;
 			entity.CachedAmount = source.Amount.Value;
 			entity.BfcreationRuleId = source.BFCreationRuleId;
 			entity.CardId = source.CardId;
@@ -178,8 +176,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			entity.DateOccurred = source.DateOccurred;
 			// Sales are always dated in a normal period, never the 13th.
 			entity.DateOccurredIs13Period = false;
-			entity.DeliveryIntention = (int)source.DocumentActionIntended;
-			entity.DeliveryAction = (int)source.DocumentActionPerformed;
+			entity.DeliveryIntention = source.DocumentActionIntended;
+			entity.DeliveryAction = source.DocumentActionPerformed;
 			entity.CachedTaxAmount = source.Lines.OfType<ITaxableLine>().GetEffectiveTaxAmountTotal();
 			entity.Description = source.EventId;
 			entity.ForeignCurrencyId = source.ForeignCurrencyId;

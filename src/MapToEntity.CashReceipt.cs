@@ -4,9 +4,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
     using System.Linq;
     using VALNEVIK.Huxley.Services.API.Events;
     using VALNEVIK.Huxley.BusinessLayer.API;
-    using VALNEVIK.Huxley.BusinessLayer.Entities;
     using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
-    using SD.LLBLGen.Pro.ORMSupportClasses;
 
     public partial class MapToEntity
     {
@@ -26,7 +24,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             };
 
             if (source.ChangeCtr != null)
-                ((IEntityFieldCore)target.Fields["ChangeCtr"]).ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                target.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             target.CurrencyExchangeRate = source.CurrencyExchangeRate;
             target.DateOccurred = source.DateOccurred;
             target.DateOccurredIs13Period = source.DateOccurredIs13Period;
@@ -49,13 +47,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             // the scalar fields, so any field they set overrides the values above.
             target = Map(target, source.PaymentBankingDetails);
             target = Map(target, source.Properties);
-            target.DeliveryIntention = (int?)source.DocumentActionIntended;
-            target.DeliveryAction = (int?)source.DocumentActionPerformed;
+            target.DeliveryIntention = source.DocumentActionIntended;
+            target.DeliveryAction = source.DocumentActionPerformed;
             target.ReversalBusinessEventId = source.ReversedCashReceiptEventId;
             target.SourceTemplateId = source.SourceTemplateId;
             // This mapping always clears ReceiptPrinted, whatever the stored row held.
             target.ReceiptPrinted = null;
-            target.TransactionSource = (int?)source.CashReceiptEventSource;
+            target.TransactionSource = source.CashReceiptEventSource;
             return target;
         }
 
@@ -72,7 +70,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             // The same row-version handling as the event: when ChangeCtr is null, the line's
             // concurrency field stays unset.
             if (source.ChangeCtr != null)
-                ((IEntityFieldCore)target.Fields["ChangeCtr"]).ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                target.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             target.Description = source.Description;
             target.RecordId = source.Id;
             target.IsNew = source.IsNew;
@@ -95,7 +93,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             };
 
             if (source.ChangeCtr != null)
-                ((IEntityFieldCore)target.Fields["ChangeCtr"]).ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                target.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             target.Description = source.Description;
             target.RecordId = source.Id;
             target.IsNew = source.IsNew;
@@ -120,7 +118,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             };
 
             if (source.ChangeCtr != null)
-                ((IEntityFieldCore)target.Fields["ChangeCtr"]).ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                target.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             target.Description = source.Description;
             target.RecordId = source.Id;
             target.IsNew = source.IsNew;
@@ -141,7 +139,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             };
 
             if (source.ChangeCtr != null)
-                ((IEntityFieldCore)target.Fields["ChangeCtr"]).ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                target.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             target.Description = source.Description;
             target.RecordId = source.Id;
             target.IsNew = source.IsNew;

@@ -1,10 +1,8 @@
 using BrightSword.SwissKnife;
-using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Entities.PayrollAU;
 using VALNEVIK.Huxley.BusinessLayer.API;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
-using SD.LLBLGen.Pro.ORMSupportClasses;
 using System.Linq;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor
@@ -15,26 +13,26 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
         private static CategoryEntity Map(ISAPICategory source)
         {
-            CategoryEntity categoryClipboardEntity = new CategoryEntity();
+            CategoryEntity categoryEntity = new CategoryEntity();
             // ChangeCtr is written straight to the field as both its current and its database
             // value, so the save treats the incoming counter as what is stored and the concurrency
             // check compares against it; a plain property set would leave the original value
             // unset. A null counter leaves the field untouched.
             if (source.ChangeCtr != null)
             {
-                (categoryClipboardEntity as EntityCore<IEntityFields2>).Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                categoryEntity.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             }
-            categoryClipboardEntity.CategoryDescription = source.Description;
-            categoryClipboardEntity.RecordId = source.Id;
-            categoryClipboardEntity.CategoryNumber = source.Identifier;
+            categoryEntity.CategoryDescription = source.Description;
+            categoryEntity.RecordId = source.Id;
+            categoryEntity.CategoryNumber = source.Identifier;
             // The source flags active records while the entity stores the opposite, so true maps
             // to false.
-            categoryClipboardEntity.IsInactive = !source.IsActive;
+            categoryEntity.IsInactive = !source.IsActive;
             // IsNew is copied from the source so the save inserts new records and updates existing
             // ones.
-            categoryClipboardEntity.IsNew = source.IsNew;
-            categoryClipboardEntity.CategoryName = source.Name;
-            return categoryClipboardEntity;
+            categoryEntity.IsNew = source.IsNew;
+            categoryEntity.CategoryName = source.Name;
+            return categoryEntity;
         }
 
         #endregion
@@ -90,7 +88,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             if (source.ChangeCtr != null)
             {
-                (result as EntityCore<IEntityFields2>).Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                result.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             }
 
             result.Description = source.Description;
@@ -125,7 +123,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             if (source.ChangeCtr != null)
             {
-                (result as EntityCore<IEntityFields2>).Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                result.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             }
 
             result.Date = source.Date;
@@ -163,7 +161,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             if (source.ChangeCtr != null)
             {
-                (result as EntityCore<IEntityFields2>).Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                result.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             }
 
             result.Date = source.Date;
@@ -207,7 +205,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             if (source.ChangeCtr != null)
             {
-                (result as EntityCore<IEntityFields2>).Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                result.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             }
 
             result.Date = source.Date;
@@ -249,7 +247,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             if (source.ChangeCtr != null)
             {
-                (result as EntityCore<IEntityFields2>).Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
+                result.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
             }
 
             result.Description = source.Description;

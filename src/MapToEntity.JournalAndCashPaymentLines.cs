@@ -20,7 +20,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 				EventIdentifier = source.EventIdentifier,
 				GroupId = source.GroupId,
 				Is13Period = source.Is13Period,
-				JournalType = (int)source.JournalType,
+				JournalType = source.JournalType,
 				RowIntegrity = source.RowHash,
 				SessionId = source.SessionId,
 				Status = (int)source.EntryStatus,
@@ -31,7 +31,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
 			// The business event link is copied only for audit operation type 5; for any other
 			// type BusinessEventId stays unset on the entity.
-			if ((int)source.AuditOperationType == 5)
+			if (source.AuditOperationType == 5)
 			{
 				// A loaded BusinessEvent object takes precedence over the bare BusinessEventId
 				// value.

@@ -122,7 +122,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             entity.IsNew = source.IsNew;
             entity.ItemId = source.ItemId;
             entity.LocationId = source.LocationId;
-            entity.Type = (int)source.PoolType;
+            entity.Type = source.PoolType;
             entity.Quantity = source.Quantity;
 
             return entity;
@@ -143,7 +143,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             }
 
             entity.CostOfSalesAccountId = source.CostOfSalesAccountId;
-            entity.AdjustmentType = (int)source.EntryType;
+            entity.AdjustmentType = source.EntryType;
             entity.RecordId = source.Id;
 
             // An id of zero means the pool is not yet saved, so the foreign key is left unset; a
@@ -153,7 +153,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
                 entity.InventoryPoolId = source.InventoryPoolId;
             }
 
-            entity.Type = (int)source.InventoryTransactionType;
+            entity.Type = source.InventoryTransactionType;
             entity.IsNew = source.IsNew;
             entity.ItemId = source.ItemId;
             entity.Memo = source.Memo;

@@ -130,8 +130,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
                 ChequeAlreadyPrinted = source.ChequeAlreadyPrinted,
                 CurrencyExchangeRate = source.CurrencyExchangeRate,
                 DateOccurred = source.DateOccurred,
-                DeliveryAction = (int)source.DeliveryAction,
-                DeliveryIntention = (int)source.DeliveryIntention,
+                DeliveryAction = source.DeliveryAction,
+                DeliveryIntention = source.DeliveryIntention,
             };
             entity.Map(source.ChangeCtr);
             // The allocation, property and time allocation helpers return the entity, so each
@@ -154,7 +154,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             }
             entity.Memo = source.Memo;
             entity.NumberOfPayPeriods = source.NumberOfPayPeriods;
-            entity.EmployeePaymentMethod = (int)source.PaymentMethod;
+            entity.EmployeePaymentMethod = source.PaymentMethod;
             entity.PayPeriodCount = source.PayPeriodCount;
             entity.PayPeriodEnd = source.PayPeriodEnd;
             entity.PayPeriodStart = source.PayPeriodStart;
@@ -162,9 +162,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             entity.ReversalBusinessEventId = source.ReversedEmployeePaymentEventId;
             // The cast steers overload resolution to the Map that takes a sequence of
             // IPayRunTimeAllocationData.
-            entity = Map(entity, (System.Collections.Generic.IEnumerable<VALNEVIK.Huxley.API.ValueObjects.IPayRunTimeAllocationData>)source.TimeAllocationData);
+            entity = Map(entity, source.TimeAllocationData);
             entity.Uid = source.UID;
-            entity.EtpReason = (int?)source.EtpReason;
+            entity.EtpReason = source.EtpReason;
             return entity;
         }
 
@@ -177,7 +177,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             {
                 AllocationAmount = source.AllocationAmount,
                 AllocationIndex = allocationIndex,
-                AllocationType = (int)source.AllocationType,
+                AllocationType = source.AllocationType,
                 BankingDetail = Map(source.BankingDetails),
                 CalculatedAmount = source.CalculatedAmount,
                 IsNew = source.IsNew,

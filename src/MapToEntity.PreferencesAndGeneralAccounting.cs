@@ -1,16 +1,12 @@
-using System;
 using System.Linq;
-using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities;
 using BrightSword.SwissKnife;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
-using VALNEVIK.Huxley.Services.API.Events;
 using VALNEVIK.Huxley.API.ValueObjects;
 using SD.LLBLGen.Pro.ORMSupportClasses;
 using ISAPIBankFeedJournalLine = VALNEVIK.Huxley.Services.API.Entities.ISAPIBankFeedJournalLine;
 using ISAPIGeneralAccountingEvent = VALNEVIK.Huxley.Services.API.Events.ISAPIGeneralAccountingEvent;
 using ISAPIGeneralAccountingEventLine = VALNEVIK.Huxley.Services.API.Entities.ISAPIGeneralAccountingEventLine;
-using IBankFeedMatchSource = VALNEVIK.ARLive.API.Entities.IBankFeedMatchSource;
 using IBankFeedJournalLine = VALNEVIK.ARLive.API.Entities.IBankFeedJournalLine;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor
@@ -43,17 +39,17 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             entity.TrackCategories = source.TrackCategories;
             // Enum values are stored as their underlying integers, so renumbering an enum member
             // changes what is saved and how existing rows read back.
-            entity.RequireCategory = (int)source.RequireCategory;
+            entity.RequireCategory = source.RequireCategory;
             entity.UseTimesheets = source.UseTimesheets;
-            entity.UseTimesheetsAction = (int)source.UseTimesheetsAction;
-            entity.UseTimesheetsWeekStarts = (int)source.UseTimesheetsWeekStarts;
+            entity.UseTimesheetsAction = source.UseTimesheetsAction;
+            entity.UseTimesheetsWeekStarts = source.UseTimesheetsWeekStarts;
             entity.AutoCheckSpelling = source.AutoCheckSpelling;
             entity.UseAccountantLinkCode = source.UseAccountantLinkCode;
             entity.UseDailyAging = source.UseDailyAging;
             entity.DaysInFirstAgePeriod = source.DaysInFirstAgePeriod;
             entity.DaysInSecondAgePeriod = source.DaysInSecondAgePeriod;
             entity.DaysInThirdAgePeriod = source.DaysInThirdAgePeriod;
-            entity.IdentifyAgeByMonthNumber = (int)source.IdentifyAgeByMonthNumber;
+            entity.IdentifyAgeByMonthNumber = source.IdentifyAgeByMonthNumber;
             entity.PrintAllYtdonStub = source.PrintAllYTDOnStub;
             entity.PrintOnlinePaymentInvoicePdfAppendix = source.PrintOnlinePaymentInvoicePdfAppendix;
             entity.PrintPaymentSchedulesOnInvoicePdf = source.PrintPaymentSchedulesOnInvoicePdf;
@@ -72,15 +68,15 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             entity.IsBankFeedMatchesSuggested = source.IsBankFeedMatchesSuggested;
             entity.AutoLogForSales = source.AutoLogForSales;
             entity.WarnDuplicateInvoice = source.WarnDuplicateInvoice;
-            entity.DuplicateSaleWarningType = (int)source.DuplicateSaleWarningType;
+            entity.DuplicateSaleWarningType = source.DuplicateSaleWarningType;
             entity.LinkBackorderToInvoice = source.LinkBackorderToInvoice;
             entity.LinkQuoteToInvoice = source.LinkQuoteToInvoice;
             entity.DeleteInvoiceQuote = source.DeleteInvoiceQuote;
             entity.UseCreditLimitWarning = source.UseCreditLimitWarning;
-            entity.LimitCreditType = (int)source.LimitCreditType;
+            entity.LimitCreditType = source.LimitCreditType;
             entity.AutoLogForPurchases = source.AutoLogForPurchases;
             entity.WarnDuplicatePo = source.WarnDuplicatePO;
-            entity.DuplicatePurchaseWarningType = (int)source.DuplicatePurchaseWarningType;
+            entity.DuplicatePurchaseWarningType = source.DuplicatePurchaseWarningType;
             entity.LinkBackorderToPo = source.LinkBackorderToPO;
             entity.LinkQuoteToPo = source.LinkQuoteToPO;
             entity.DeletePoquote = source.DeletePOQuote;
@@ -128,12 +124,12 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             // Credit terms are flattened into separate customer and supplier columns on the same
             // record, with the payment type cast to int.
-            entity.CustomerPaymentType = (int)source.CustomerCreditTerms.PaymentType;
+            entity.CustomerPaymentType = source.CustomerCreditTerms.PaymentType;
             entity.CustomerNumberOfDaysForDiscount = source.CustomerCreditTerms.NumberOfDaysForDiscount;
             entity.CustomerNumberOfDaysForBalanceDue = source.CustomerCreditTerms.NumberOfDaysForBalanceDue;
             entity.CustomerDiscountForEarlyPayment = source.CustomerCreditTerms.DiscountForEarlyPayment;
             entity.CustomerChargeForLatePayment = source.CustomerCreditTerms.ChargeForLatePayment;
-            entity.SupplierPaymentType = (int)source.SupplierCreditTerms.PaymentType;
+            entity.SupplierPaymentType = source.SupplierCreditTerms.PaymentType;
             entity.SupplierNumberOfDaysForDiscount = source.SupplierCreditTerms.NumberOfDaysForDiscount;
             entity.SupplierNumberOfDaysForBalanceDue = source.SupplierCreditTerms.NumberOfDaysForBalanceDue;
             entity.SupplierDiscountForEarlyPayment = source.SupplierCreditTerms.DiscountForEarlyPayment;
@@ -260,9 +256,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             // A supplied Uid is copied only when the source implements IEntityUidSupport and asks
             // for it. Otherwise the entity keeps the Uid it was constructed with.
-            var post = source as IEntityUidSupport;
+            var uidSupport = source as IEntityUidSupport;
 
-            if (post != null && post.UseSuppliedUid)
+            if (uidSupport != null && uidSupport.UseSuppliedUid)
                 result.Uid = source.UID;
 
             return result;

@@ -1,7 +1,5 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Linq;
-using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.Huxley.API;
 using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities;
@@ -243,7 +241,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
                 CreateBankFile = source.CreateBankFile,
                 DirectEntryUserId = source.DirectEntryUserId,
                 IncludeSelfBalancingTransaction = source.IncludeSelfBalancingTransaction,
-                BankAccountType = (int)source.BankAccountType
+                BankAccountType = source.BankAccountType
             };
         }
 

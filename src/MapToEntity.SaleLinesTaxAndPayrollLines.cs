@@ -1,10 +1,8 @@
 using BrightSword.SwissKnife;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
-using System.Collections.Generic;
 using VALNEVIK.Huxley.BusinessLayer.API;
 using System.Linq;
-using System;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor
 {

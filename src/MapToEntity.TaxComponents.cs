@@ -1,7 +1,6 @@
 namespace VALNEVIK.ARLive.BusinessOperationProcessor
 {
     using BrightSword.SwissKnife;
-    using System;
     using System.Linq;
     using VALNEVIK.Huxley.API.Core;
     using VALNEVIK.Huxley.Domain.LLBLGen;

@@ -39,7 +39,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             // DocumentActionIntended is stored as its integer value.
             result = result ?? new BusinessEventEntity();
             result.Address = source.Address;
-            result.DeliveryIntention = (int)source.DocumentActionIntended;
+            result.DeliveryIntention = source.DocumentActionIntended;
 
             return result;
         }
@@ -300,7 +300,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             // The base mapping builds the entity, and each interface overload after it adds its
             // own fields. Each overload returns the same instance when it is given a non-null
             // result.
-            var result = (BusinessEventEntity)Map((ISAPICashPaymentEvent)source);
+            var result = Map((ISAPICashPaymentEvent)source);
             // These flags are set before the interface maps run. None of those maps writes to
             // them.
             result.IsSystem = false; 
@@ -324,7 +324,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             }
 
             var result = Map((ISAPICashPaymentEventLine)source);
-            result = Map(result, (ITransferEventLine)source);
+            result = Map(result, source);
 
             return result;
         }
@@ -332,7 +332,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
         private static BusinessEventEntity Map(CashReceiptEvent source)
         {
             // Receipts go through the same chain as payments, but without the shipping step.
-            var result = (BusinessEventEntity)Map((ISAPICashReceiptEvent)source);
+            var result = Map((ISAPICashReceiptEvent)source);
             result.IsSystem = false;
             result.IsExcludedFromReportablePayments = false;
             result = Map(result, (ITransferEvent)source);
@@ -351,7 +351,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             }
 
             var result = Map((ISAPICashReceiptEventLine)source);
-            result = Map(result, (ITransferEventLine)source); 
+            result = Map(result, source); 
 
             return result;
         }

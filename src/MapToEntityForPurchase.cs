@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using BrightSword.SwissKnife;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.BusinessLayer.API;
@@ -47,8 +45,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			entity.CachedDateClosed = source.DateClosed;
 			entity.DateOccurred = source.DateOccurred;
 			entity.DateOccurredIs13Period = false;
-			entity.DeliveryIntention = (int) source.DocumentActionIntended;
-			entity.DeliveryAction = (int) source.DocumentActionPerformed;
+			entity.DeliveryIntention = source.DocumentActionIntended;
+			entity.DeliveryAction = source.DocumentActionPerformed;
 			// Only lines that carry tax count towards the tax total; freight, heading and item
 			// lines without tax add nothing.
 			entity.CachedTaxAmount = ModelToEntityHelper.GetEffectiveTaxAmountTotal (source.Lines.OfType <ITaxableLine> ());

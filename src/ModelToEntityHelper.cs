@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.BusinessLayer.API;
-using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
 using EntityClasses = VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using System.Diagnostics.CodeAnalysis;

@@ -7,7 +7,6 @@ using VALNEVIK.Huxley.API.Projections;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.ARLive.BusinessOperations.BusinessOperations.SuperannuationCategory;
 using VALNEVIK.ARLive.DatabaseOperations.LLBLGen;
-using VALNEVIK.ARLive.DatabaseOperations.LLBLGen.SmartBills;
 using VALNEVIK.ARLive.DatabaseOperations.LLBLGen.DatabaseOperations.SuperannuationCategory;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Entities.ProfitSplit;
@@ -588,7 +587,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
       var isIdentifierSequenceType = businessOperation.IsIdentifierSequenceType;
       // The identifier sequence is cast to ISAPIIdentifierSequence, so a value that does not
       // implement it throws InvalidCastException.
-      return new SaveEntityOperation<SequenceNumberEntity>(MapToEntity.Map(sequenceNumber, (ISAPIIdentifierSequence)identifierSequence, isIdentifierSequenceType));
+      return new SaveEntityOperation<SequenceNumberEntity>(MapToEntity.Map(sequenceNumber, identifierSequence, isIdentifierSequenceType));
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
             // Both casts to dynamic defer overload choice to runtime, so the mapper overload
             // matching the operation's concrete type is picked; a type with no matching overload
             // fails at runtime.
-            return (dynamic)DatabaseOperationMappers.AddDatabaseOperations((dynamic)input);
+            return DatabaseOperationMappers.AddDatabaseOperations((dynamic)input);
         }
     }
 }

@@ -58,7 +58,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             // A null DateOccurred makes the comparison null, so undated transactions fail the ==
             // true check and are skipped.
             var isBeforeClosingOfFinancialYear = journalTransaction.DateOccurred?.CompareTo(accounting.StartOfFinancialYear.Date) < 0;
-            if (isBeforeClosingOfFinancialYear == true)
+            if (isBeforeClosingOfFinancialYear)
             {
                 var generalAccountEvent = journalTransaction.BusinessEvent as ISAPIGeneralAccountingEvent;
                 // System general accounting events are the closing entries themselves. Counting

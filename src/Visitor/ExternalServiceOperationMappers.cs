@@ -65,13 +65,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                 superService.CdfId = businessOperation.CdfId;
                 response = superService.GetRegistrationStatus();
             }
-            var registrationStatus = (int)response.LiveSuperServiceRegisterStatus;
+            var registrationStatus = response.LiveSuperServiceRegisterStatus;
             // An update operation is returned only when the status changed; otherwise the incoming
             // operation comes back unchanged, which the caller can take to mean there is nothing
             // to persist.
             return businessOperation.CompanySettingsProjection.SuperStatus != registrationStatus ?
                 new UpdateCompanySettingsRegisteredForSuperBusinessOperation(businessOperation.CompanySettingsProjection, registrationStatus) :
-                (IBusinessOperation) businessOperation;
+                businessOperation;
         }
 
         public static IBusinessOperation AddBusinessOperation(GetSuperServiceAvailabilityStatusBusinessOperation businessOperation)
@@ -79,10 +79,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             var superService = MSuperServiceFactory(businessOperation.LiveSuperApiUrl, businessOperation.ApplicationVersion, null, businessOperation.CdfId);
             superService.CdfId = businessOperation.CdfId;
             var response = superService.GetSuperServiceAvailabilityStatus();
-            var availabilityStatus = (int)response.LiveSuperServiceAvailabilityStatus;
+            var availabilityStatus = response.LiveSuperServiceAvailabilityStatus;
             return businessOperation.CompanySettingsProjection.SuperServiceStatus != availabilityStatus ?
                 new UpdateCompanySettingsSuperServiceStatusBusinessOperation(businessOperation.CompanySettingsProjection, availabilityStatus) :
-                (IBusinessOperation)businessOperation;
+                businessOperation;
         }
 
         private static IMSuperPaymentResult PostSuperBatchPayment(CreateSuperBatchPaymentOperation businessOperation)
@@ -117,7 +117,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
         private static void AuthorisePayment(AuthoriseSuperBatchPaymentOperation businessOperation)
         {
             var superService = MSuperServiceFactory(businessOperation.LiveSuperApiUrl, businessOperation.AppVersion, businessOperation.Token, businessOperation.CdfId);
-            var paymentInstance = (ISuperBatchPayment)businessOperation.Instance;
+            var paymentInstance = businessOperation.Instance;
             var authorisation = paymentInstance.CurrentAuthorisation;
             // Two-step authorisation: a null or "Undefined" status starts a new authorisation;
             // "Awaiting Second" verifies it with the code already stored on the payment. Any other

@@ -1,4 +1,3 @@
-using VALNEVIK.ARLive.BusinessOperations;
 using VALNEVIK.ARLive.BusinessLayer.API.Services;
 using VALNEVIK.Huxley.API.Operations;
 using VALNEVIK.Huxley.Utilities.Core;

@@ -9,7 +9,6 @@ using VALNEVIK.ARLive.CommonLedger;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.ARLive.QueryRepository.Utilities;
 using VALNEVIK.Huxley.API;
-using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Entities.ProfitSplit;
 using VALNEVIK.Huxley.API.Extensions;
 using VALNEVIK.Huxley.API.Operations;
