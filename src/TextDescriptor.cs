@@ -21,11 +21,11 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
         /// </summary>
         public override void ProcessNode(Tree<T> node)
         {
-            string childText = node.Item.ToString();
+            string nodeText = node.Item.ToString();
 
             // The root gets no arrow. Every deeper node is drawn with "+--->".
             var prefix = IndentLevel == 0 ? string.Empty : "+--->";
-            var suffix = string.Empty;
+            var gutter = string.Empty;
             
             if(IndentLevel != 0)
             
@@ -35,20 +35,19 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
                 // outward by prepending each piece.
                 for (var i = 0; i < IndentLevel; i++)
                 {
-                    suffix = "    " + suffix;
+                    gutter = "    " + gutter;
 
                     // get the nesting for noting whether to add the "|" or just space " "
                     var parent = current.Parent;
                     // A node with no parent, or one that is the last child of its parent, draws a
                     // space. For example, a grandchild whose parent has a later sibling starts
                     // with "|".
-                    suffix = parent != null && current != parent.Children.Last() ? "|" + suffix : " " + suffix;
+                    gutter = parent != null && current != parent.Children.Last() ? "|" + gutter : " " + gutter;
                     current = parent;
                 }
             }
 
-            string output = string.Format("{0}{1} {2}", suffix, prefix, childText);
-            TextWriter.WriteLine(output);
+            TextWriter.WriteLine(string.Format("{0}{1} {2}", gutter, prefix, nodeText));
         }
     }
 

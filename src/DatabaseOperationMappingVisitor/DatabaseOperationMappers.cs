@@ -333,7 +333,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
     {
       // The stored flag is inverted: MultipleEmployees true is written as 0 and false as 1.
       // Anything reading this company property has to apply the same inversion.
-      return new UpdateCompanyPropertyIntDatabaseOperation(businessOperation.Key, (businessOperation.MultipleEmployees) ? 0 : 1);
+      return new UpdateCompanyPropertyIntDatabaseOperation(businessOperation.Key, businessOperation.MultipleEmployees ? 0 : 1);
     }
     public static IDatabaseCommandOperation AddDatabaseOperations(BusinessOperations.SmartBills.UpdateLinkedDocumentBusinessOperation businessOperation)
     {
@@ -582,12 +582,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
     /// whereas the plain sequence update below always passes true.
     /// </summary>
     public static IDatabaseCommandOperation AddDatabaseOperations(AccountIdentifierSequenceUpdateBusinessOperation businessOperation) {
-      var sequenceNumber = businessOperation.SequenceNumber;
-      var identifierSequence = businessOperation.IdentifierSequence;
-      var isIdentifierSequenceType = businessOperation.IsIdentifierSequenceType;
-      // The identifier sequence is cast to ISAPIIdentifierSequence, so a value that does not
-      // implement it throws InvalidCastException.
-      return new SaveEntityOperation<SequenceNumberEntity>(MapToEntity.Map(sequenceNumber, identifierSequence, isIdentifierSequenceType));
+      return new SaveEntityOperation<SequenceNumberEntity>(MapToEntity.Map(businessOperation.SequenceNumber, businessOperation.IdentifierSequence, businessOperation.IsIdentifierSequenceType));
     }
 
     /// <summary>
@@ -602,9 +597,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
     /// Always maps with the identifier-sequence flag set to true.
     /// </summary>
     public static IDatabaseCommandOperation AddDatabaseOperations(SequenceNumberUpdateBusinessOperation businessOperation) {
-      var receivedSequenceNumber = businessOperation.SequenceNumber;
-      var receivedIdentifierSequence = businessOperation.IdentifierSequence;
-      return new SaveEntityOperation<SequenceNumberEntity>(MapToEntity.Map(receivedSequenceNumber, receivedIdentifierSequence, true));
+      return new SaveEntityOperation<SequenceNumberEntity>(MapToEntity.Map(businessOperation.SequenceNumber, businessOperation.IdentifierSequence, true));
     }
 
     public static IDatabaseCommandOperation AddDatabaseOperations(
@@ -614,9 +607,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
     }
 
     public static IDatabaseCommandOperation AddDatabaseOperations(CreateInventoryTransactionBusinessOperation businessOperation) {
-      var inventoryTransaction = businessOperation.Instance;
       return
-          new SaveEntityOperation<InventoryTransactionEntity>(MapToEntity.Map<ISAPIInventoryTransaction, InventoryTransactionEntity>(inventoryTransaction));
+          new SaveEntityOperation<InventoryTransactionEntity>(MapToEntity.Map<ISAPIInventoryTransaction, InventoryTransactionEntity>(businessOperation.Instance));
     }
 
     public static IDatabaseCommandOperation AddDatabaseOperations(

@@ -7,9 +7,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.DatabaseOperationMappingVis
     {
         public override IDatabaseCommandOperation Map(IBusinessOperation input)
         {
-            // Both casts to dynamic defer overload choice to runtime, so the mapper overload
-            // matching the operation's concrete type is picked; a type with no matching overload
-            // fails at runtime.
+            // The cast to dynamic defers overload choice to runtime, so the mapper overload
+            // matching the operation's concrete type is picked; a type with no overload of its own
+            // falls through to the most specific base-type overload.
             return DatabaseOperationMappers.AddDatabaseOperations((dynamic)input);
         }
     }

@@ -35,7 +35,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Events
         public int AutoCodedDelta { get; set; }
 
         /// <summary>
-        /// Gets or sets the totalreceived delta.
+        /// Gets or sets the total received delta.
         /// </summary>
         /// <value>
         /// A change in the number of received bank entries.
