@@ -55,8 +55,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 
             var journalTransaction = save.Instance;
             var accounting = _root.GetAccountingProperties<IAccountingPropertiesValidationProjection>();
-            // A null DateOccurred makes the comparison null, so undated transactions fail the ==
-            // true check and are skipped.
+            // A null DateOccurred makes the comparison false, so undated transactions are skipped.
             var isBeforeClosingOfFinancialYear = journalTransaction.DateOccurred?.CompareTo(accounting.StartOfFinancialYear.Date) < 0;
             if (isBeforeClosingOfFinancialYear)
             {
@@ -128,19 +127,19 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             {
                 for (var index = 0; index < endOfYearTransactions.Count; index++)
                 {
-                    var dateClosedFinacialYear = endOfYearTransactions[index].DateOccurred;
-                    var lastDateClosedFinacialYear = DateTime.MinValue;
+                    var dateClosedFinancialYear = endOfYearTransactions[index].DateOccurred;
+                    var lastDateClosedFinancialYear = DateTime.MinValue;
                     if (index + 1 < endOfYearTransactions.Count)
                     {
-                        lastDateClosedFinacialYear = endOfYearTransactions[index + 1].DateOccurred;
+                        lastDateClosedFinancialYear = endOfYearTransactions[index + 1].DateOccurred;
                     }
 
                     var adjustmentList =
                         _adjustmentList.Where(
                             a =>
                                 !a.IsResoved &&
-                                a.TransactionDate <= dateClosedFinacialYear &&
-                                a.TransactionDate > lastDateClosedFinacialYear).ToList();
+                                a.TransactionDate <= dateClosedFinancialYear &&
+                                a.TransactionDate > lastDateClosedFinancialYear).ToList();
 
                     // Marked resolved so a transaction falls into at most one closing period and
                     // is not posted again as pending below.
@@ -192,7 +191,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             // The same amount is added to every line of the closing entry.
             adjustmentEvent.Lines.ForEach(x=>x.Amount.Value += transactionTotalAmount);
 
-            this.GeneralAccountingService.UpdateItem(context, adjustmentEvent, clone);
+            GeneralAccountingService.UpdateItem(context, adjustmentEvent, clone);
         }
 
         private void UpdateProfitSplitDistribution(Tree<IBusinessOperation> context, DateTime? transactionDate, decimal transactionTotalAmount,
@@ -217,13 +216,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 
             // The clone is taken before the generator changes the distribution in place.
             var clone = (ISAPIGeneralAccountingEvent)profitAndLossDistribution.CloneObject();
-            var adjustment = GenerateProfitSplitDistribution(context, transactionDate, profitAndLossDistribution, transactionTotalAmount);
-            if (adjustment == null)
+            var updatedDistribution = GenerateProfitSplitDistribution(context, transactionDate, profitAndLossDistribution, transactionTotalAmount);
+            if (updatedDistribution == null)
             {
                 return;
             }
 
-            this.GeneralAccountingService.UpdateItem(context, adjustment, clone);
+            GeneralAccountingService.UpdateItem(context, updatedDistribution, clone);
         }
 
         private ISAPIGeneralAccountingEvent GenerateProfitSplitDistribution(Tree<IBusinessOperation> context,
@@ -259,8 +258,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 
             var retainedEarningsAccountId = retainedAccount.AccountId.Value;
             
-            var newCreatedEvent = CreatedAdjustmentForProfitSplit(context, profitSplit, transactionTotalAmount, transactionDate, profitAndLossDistribution);
-            var retainedEarningsAccountEventLine = newCreatedEvent.Lines.FirstOrDefault(x => x.AccountId == retainedEarningsAccountId);
+            var updatedDistribution = CreatedAdjustmentForProfitSplit(context, profitSplit, transactionTotalAmount, transactionDate, profitAndLossDistribution);
+            var retainedEarningsAccountEventLine = updatedDistribution.Lines.FirstOrDefault(x => x.AccountId == retainedEarningsAccountId);
 
             if (retainedEarningsAccountEventLine != null)
             {
@@ -269,7 +268,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                 retainedEarningsAccountEventLine.Amount.Value += transactionTotalAmount;
             }
 
-            return newCreatedEvent;
+            return updatedDistribution;
         }
 
         private static ISAPIGeneralAccountingEvent CreatedAdjustmentForProfitSplit(Tree<IBusinessOperation> context, IProfitSplit profitSplit,
@@ -277,7 +276,6 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
         {
             // Not a copy: the distribution event itself is changed. The caller has already taken
             // its clone.
-            var eventCopy = profitAndLossDistribution;
             var allocations = profitSplit.ProfitSplitAllocations
                 .Where(a => a.CurrentEarningsAccountRecordId != null && a.RetainedEarningsAccountRecordId != null).ToList();
 
@@ -288,13 +286,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                 // First throws if no account matches. Each allocation's retained earnings line
                 // receives the balance the splitter gave its current earnings account.
                 var currentBalance = currentEarningsAccounts.First(a => a.AccountRecordId == allocation.CurrentEarningsAccountRecordId).CurrentBalance;
-                var adjustmentLine = eventCopy.Lines.FirstOrDefault(x => x.AccountId == allocation.RetainedEarningsAccountRecordId);
+                var adjustmentLine = profitAndLossDistribution.Lines.FirstOrDefault(x => x.AccountId == allocation.RetainedEarningsAccountRecordId);
                 if (adjustmentLine != null)
                 {
                     adjustmentLine.Amount.Value += currentBalance;
                 }
             }
-            return eventCopy;
+            return profitAndLossDistribution;
         }
 
         private static IList<IHaveProfitSplit> GetCurrentEarningAccountsWithProfitSplitApplied(Tree<IBusinessOperation> context,
@@ -305,9 +303,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             // ProfitSplitter.Apply then spreads the amount over them using the split at that date.
             var accounts = allocations.Select(a =>
             {
-                var value = ARLiveDynamicType<IHaveProfitSplit>.NewInstance();
-                ((dynamic)value).AccountRecordId = a.CurrentEarningsAccountRecordId.GetValueOrDefault();
-                return value;
+                var currentEarningsAccount = ARLiveDynamicType<IHaveProfitSplit>.NewInstance();
+                ((dynamic)currentEarningsAccount).AccountRecordId = a.CurrentEarningsAccountRecordId.GetValueOrDefault();
+                return currentEarningsAccount;
             }).ToList(); 
              
             var profitSplitter = new ProfitSplitter<IHaveProfitSplit>(context, accounts);

@@ -123,12 +123,12 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
         {
             // An existing cached adjustment event is amended in place; otherwise a new end-of-year
             // adjustment is posted through StartNewFinancialYearService.
-            var profitAndLossDistribution = context.GetScopedValue<ScopedValues, IList<ISAPIGeneralAccountingEvent>>(ScopedValues.CachedTransactionList, true, null, null).FirstOrDefault();
+            var endOfYearAdjustment = context.GetScopedValue<ScopedValues, IList<ISAPIGeneralAccountingEvent>>(ScopedValues.CachedTransactionList, true, null, null).FirstOrDefault();
 
-            if (profitAndLossDistribution != null)
+            if (endOfYearAdjustment != null)
             {
-                UpdateEndOfYearAdjustment(context, profitAndLossDistribution, transactionTotalAmount);
-                UpdateProfitSplitDistribution(context, transactionDate, transactionTotalAmount, profitAndLossDistribution);
+                UpdateEndOfYearAdjustment(context, endOfYearAdjustment, transactionTotalAmount);
+                UpdateProfitSplitDistribution(context, transactionDate, transactionTotalAmount, endOfYearAdjustment);
                 return;
             }
 
@@ -215,10 +215,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             }
 
             var retainedEarningsAccountId = defaultRetainedEarningsAccount.AccountId.Value;
-            var subGeneralAccountingEvent = CreatedAdjustmentForProfitSplit(context, profitSplit, transactionTotalAmount, transactionDate, profitAndLossDistribution);
+            var updatedDistribution = CreatedAdjustmentForProfitSplit(context, profitSplit, transactionTotalAmount, transactionDate, profitAndLossDistribution);
 
             var retainedEarningsLine =
-                subGeneralAccountingEvent.Lines.FirstOrDefault(x =>
+                updatedDistribution.Lines.FirstOrDefault(x =>
                     x.AccountId == retainedEarningsAccountId);
             if (retainedEarningsLine != null)
             {
@@ -227,14 +227,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                 retainedEarningsLine.Amount.Value += transactionTotalAmount;
             }
 
-            return subGeneralAccountingEvent;
+            return updatedDistribution;
         }
 
         private static ISAPIGeneralAccountingEvent CreatedAdjustmentForProfitSplit(Tree<IBusinessOperation> context, IProfitSplit profitSplit, decimal amount, DateTime? transactionDate, ISAPIGeneralAccountingEvent profitAndLossDistribution)
         {
             // Changes the passed distribution in place and returns the same instance; no new event
             // is created.
-            var generalAccountingEvent = profitAndLossDistribution;
             // Allocations missing either a current earnings or a retained earnings account are
             // dropped before splitting.
             var allocations = profitSplit.ProfitSplitAllocations
@@ -246,7 +245,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                 // same filtered allocations.
                 var profitSplitAmountFromCurrentEarnings = currentEarningsAccounts.First(a => a.AccountRecordId == allocation.CurrentEarningsAccountRecordId).CurrentBalance;
                 var generalAccountingEventRetainedEarningsLine =
-                    generalAccountingEvent.Lines.FirstOrDefault(x =>
+                    profitAndLossDistribution.Lines.FirstOrDefault(x =>
                         x.AccountId == allocation.RetainedEarningsAccountRecordId);
                 if (generalAccountingEventRetainedEarningsLine != null)
                 {
@@ -256,7 +255,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                 }
             }
 
-            return generalAccountingEvent;
+            return profitAndLossDistribution;
         }
 
         /// <summary>
@@ -265,17 +264,17 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
         /// </summary>
         private static IList<IHaveProfitSplit> GetCurrentEarningAccountsWithProfitSplitApplied(Tree<IBusinessOperation> context, IEnumerable<IProfitSplitAllocation> allocations, decimal amount, DateTime? transactionDate)
         {
-            var profitSplited = allocations.Select(a =>
+            var currentEarningsAccounts = allocations.Select(a =>
             {
-                var retainedEarnings = ARLiveDynamicType<IHaveProfitSplit>.NewInstance();
-                ((dynamic) retainedEarnings).AccountRecordId = a.CurrentEarningsAccountRecordId.GetValueOrDefault();
-                return retainedEarnings;
+                var currentEarningsAccount = ARLiveDynamicType<IHaveProfitSplit>.NewInstance();
+                ((dynamic) currentEarningsAccount).AccountRecordId = a.CurrentEarningsAccountRecordId.GetValueOrDefault();
+                return currentEarningsAccount;
             }).ToList();
 
-            var profitSplitter = new ProfitSplitter<IHaveProfitSplit>(context, profitSplited);
+            var profitSplitter = new ProfitSplitter<IHaveProfitSplit>(context, currentEarningsAccounts);
 
             profitSplitter.Apply(amount, transactionDate ?? default(DateTime));
-            return profitSplited;
+            return currentEarningsAccounts;
         }
     }
 }
