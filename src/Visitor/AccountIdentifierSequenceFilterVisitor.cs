@@ -36,10 +36,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                     // For example, changes with LastNumber 5, 9 and 7 for one account and event
                     // type result in the one with 9.
                     aggregate,
-                    maxLastNumber = aggregate.Max(µ => µ.SequenceNumber.LastNumber)
+                    maxLastNumber = aggregate.Max(change => change.SequenceNumber.LastNumber)
                 }
                 into a
-                select a.aggregate.First(ɳ => ɳ.SequenceNumber.LastNumber == a.maxLastNumber);
+                select a.aggregate.First(change => change.SequenceNumber.LastNumber == a.maxLastNumber);
         }
 
         public override void Apply(IBusinessOperation current)

@@ -12,7 +12,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
         public override bool BeforeStartingVisit(Tree<IBusinessOperation> root)
         {
             // ReSharper disable once LoopCanBeConvertedToQuery
-            foreach (var operation in root.Apply(new AccountIdentifierSequenceFilterVisitor(), µ => µ.Coalesce()))
+            foreach (var operation in root.Apply(new AccountIdentifierSequenceFilterVisitor(), visitor => visitor.Coalesce()))
             {
                 root.AddChild(new AccountIdentifierSequenceUpdateBusinessOperation(operation, false));
             }

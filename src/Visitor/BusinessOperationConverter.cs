@@ -11,21 +11,18 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
         {
             // Each converter method returns null when the operation is of another type. Callers
             // use that null to tell whether the operation matches.
-            var aggregateBusinessOperation = businessOperation as SaveAggregateBusinessOperation<T>;
-            return aggregateBusinessOperation;
+            return businessOperation as SaveAggregateBusinessOperation<T>;
         }
 
         public EmitBankFeedUnapproveEventBusinessOperation ConvertToEmitBankFeedUnapproveEventBusinessOperation(IBusinessOperation businessOperation)
         {
-            var bankFeedUnapproveEventBusinessOperation = businessOperation as EmitBankFeedUnapproveEventBusinessOperation;
-            return bankFeedUnapproveEventBusinessOperation;
+            return businessOperation as EmitBankFeedUnapproveEventBusinessOperation;
         }
 
         public BulkDeleteAggregateBusinessOperation<T> ConvertToBulkDeleteAggregateBusinessOperation<T>(IBusinessOperation businessOperation)
             where T : IAggregateRoot
         {
-            var bulkDeleteAggregateBusinessOperation = businessOperation as BulkDeleteAggregateBusinessOperation<T>;
-            return bulkDeleteAggregateBusinessOperation;
+            return businessOperation as BulkDeleteAggregateBusinessOperation<T>;
         }
     }
 }

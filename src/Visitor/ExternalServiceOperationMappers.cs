@@ -93,8 +93,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             superService.AuthenticationToken = businessOperation.Token;
             superService.CdfId = businessOperation.CdfId;
             var payment = new MSuperPayment { PaySuperannuationEvent = businessOperation.Instance, ReferenceData = businessOperation.ReferenceData };
-            var response = superService.CreateBatchPayment(payment);
-            return response;
+            return superService.CreateBatchPayment(payment);
         }
 
         /// <summary>
@@ -158,14 +157,14 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             // ToDictionary throws ArgumentException when two operations carry the same
             // BatchPaymentId, and Convert.ToInt32 throws on an id that is not a whole number;
             // either fails the batch before any call is made.
-            var refreshedBatchPaymentStatusDictionary = businessOperations.Select(a => a.BatchPaymentStatus).ToDictionary(s => Convert.ToInt32(s.BatchPaymentId));
-            var response = superService.GetBatchStatus(refreshedBatchPaymentStatusDictionary.Keys.ToList());
+            var storedBatchPaymentStatuses = businessOperations.Select(a => a.BatchPaymentStatus).ToDictionary(s => Convert.ToInt32(s.BatchPaymentId));
+            var response = superService.GetBatchStatus(storedBatchPaymentStatuses.Keys.ToList());
             foreach (var refreshedBatchPaymentStatus in response.RefreshedBatchPaymentStatusList)
             {
                 // Keys are the Int32 conversion of each stored BatchPaymentId, so an id the
                 // service returns that was not in the request throws KeyNotFoundException and
                 // abandons the whole refresh.
-                if (refreshedBatchPaymentStatus.StatusCode != refreshedBatchPaymentStatusDictionary[refreshedBatchPaymentStatus.BatchPaymentId].Status.Code)
+                if (refreshedBatchPaymentStatus.StatusCode != storedBatchPaymentStatuses[refreshedBatchPaymentStatus.BatchPaymentId].Status.Code)
                 {
                     var newBatchPaymentStatus = new BatchPaymentStatus(refreshedBatchPaymentStatus.StatusCode, refreshedBatchPaymentStatus.StatusMessage);
                     var superBatchPayment = ARLiveDynamicType<ISuperBatchPayment>.NewInstance();

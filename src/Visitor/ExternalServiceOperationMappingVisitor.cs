@@ -22,7 +22,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 
         private readonly List<UpdateReversalCompletedWithLiveSuperBusinessOperation> _updateReversalCompletedWithSuperBusinessOperations = new List<UpdateReversalCompletedWithLiveSuperBusinessOperation>();
 
-        private RetrieveTrinityDocumentsBusinessOperation _getTrinityDocumentsBusinessOperation;
+        private RetrieveTrinityDocumentsBusinessOperation _retrieveTrinityDocumentsBusinessOperation;
         private DeleteTrinityDocumentBusinessOperation _deleteTrinityDocumentBusinessOperation;
         private UpdateCompanySettingsRegisteredForSuperBusinessOperation _updateCompanySettingsRegisteredForSuperBusinessOperation;
 
@@ -57,7 +57,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 
             // A later operation of another type keeps these; only the last retrieve and the last
             // delete visited are acted on.
-            _getTrinityDocumentsBusinessOperation = input as RetrieveTrinityDocumentsBusinessOperation ?? _getTrinityDocumentsBusinessOperation;
+            _retrieveTrinityDocumentsBusinessOperation = input as RetrieveTrinityDocumentsBusinessOperation ?? _retrieveTrinityDocumentsBusinessOperation;
             _deleteTrinityDocumentBusinessOperation = input as DeleteTrinityDocumentBusinessOperation ?? _deleteTrinityDocumentBusinessOperation;
 
             // The dynamic cast makes overload resolution happen at run time against the concrete
@@ -129,13 +129,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
                 Root.AddChild(new DeleteLinkedDocumentBusinessOperation(_deleteTrinityDocumentBusinessOperation.DocumentId));
             }
 
-            if (_getTrinityDocumentsBusinessOperation != null)
+            if (_retrieveTrinityDocumentsBusinessOperation != null)
             {
-                var (latestDocumentDate, documentIds) = _getTrinityDocumentsBusinessOperation.GetLatestDocuments();
+                var (latestDocumentDate, documentIds) = _retrieveTrinityDocumentsBusinessOperation.GetLatestDocuments();
                 Root.AddChild(
                     new UpdateCompanySettingsSmartBillsLastRequestBusinessOperation(
-                        _getTrinityDocumentsBusinessOperation.CompanySettingsProjection,
-                        latestDocumentDate != DateTime.MinValue ? latestDocumentDate : _getTrinityDocumentsBusinessOperation.LastRequest));
+                        _retrieveTrinityDocumentsBusinessOperation.CompanySettingsProjection,
+                        latestDocumentDate != DateTime.MinValue ? latestDocumentDate : _retrieveTrinityDocumentsBusinessOperation.LastRequest));
                 // A null id list adds the settings update but no linked documents.
                 if (documentIds != null)
                 {

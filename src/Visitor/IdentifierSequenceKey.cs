@@ -41,7 +41,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 
             // Any IIdentifierSequenceKey with matching values is equal, not only this class; other
             // types become null and are then passed to the private Equals.
-            return ReferenceEquals(this, obj) ? true : Equals(obj as IIdentifierSequenceKey);
+            return ReferenceEquals(this, obj) || Equals(obj as IIdentifierSequenceKey);
         }
 
         /// <summary>

@@ -17,13 +17,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
 
         public override void Apply(IBusinessOperation input)
         {
-            var child = input as CreateInventoryTransactionBusinessOperation;
-            if (child == null)
+            var operation = input as CreateInventoryTransactionBusinessOperation;
+            if (operation == null)
             {
                 return;
             }
 
-            var pool = child.Instance.TransactionInventoryPool;
+            var pool = operation.Instance.TransactionInventoryPool;
             // New pools are left attached so they are created along with the transaction; only
             // pools that already exist are detached.
             if (pool == null || pool.IsNew) return;
@@ -34,10 +34,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             {
                 _existingPools.Add(pool.Id, pool);
             }
-            child.Instance.InventoryPoolId = pool.Id;
+            operation.Instance.InventoryPoolId = pool.Id;
             // Detaching the pool stops it from being saved through the transaction; the single
             // update added later writes it instead.
-            child.Instance.TransactionInventoryPool = null;
+            operation.Instance.TransactionInventoryPool = null;
         }
 
         public override void AfterFinishingVisit(Tree<IBusinessOperation> root)

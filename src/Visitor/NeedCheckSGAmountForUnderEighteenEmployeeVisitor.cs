@@ -20,10 +20,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
             var operation = current as NeedCheckSGAmountForUnderEighteenEmployeeOperation;
             if (operation != null)
             {
-                var underEighteenEmployeePayrollDetail = operation.EmployeePayrollDetails.Values.Where(employeePayrollDetail => IsEmployeeAgeUnderEighteen(employeePayrollDetail, operation.PayRun.PayPeriodEnd));
+                var underEighteenEmployeePayrollDetails = operation.EmployeePayrollDetails.Values.Where(employeePayrollDetail => IsEmployeeAgeUnderEighteen(employeePayrollDetail, operation.PayRun.PayPeriodEnd));
                 // Assigned on every matching operation, so the last one visited decides the value.
                 // It stays false when no such operation is visited.
-                NeedCheckSGAmountForUnderEighteenEmployee = underEighteenEmployeePayrollDetail.Count() > 0;
+                NeedCheckSGAmountForUnderEighteenEmployee = underEighteenEmployeePayrollDetails.Count() > 0;
             }
         }
 

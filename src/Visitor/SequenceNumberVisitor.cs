@@ -12,9 +12,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor.Visitor
         public override bool BeforeStartingVisit(Tree<IBusinessOperation> root)
         {
             SequenceNumberFilterVisitor filterVisitor = new SequenceNumberFilterVisitor();
-            foreach (var sequenceNumber in root.Apply(filterVisitor, v => v.Coalesce()))
+            foreach (var operation in root.Apply(filterVisitor, v => v.Coalesce()))
             {
-                root.AddChild(new SequenceNumberUpdateBusinessOperation(sequenceNumber));
+                root.AddChild(new SequenceNumberUpdateBusinessOperation(operation));
             }
 
             return false;
