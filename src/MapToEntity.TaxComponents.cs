@@ -2,7 +2,6 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 {
     using BrightSword.SwissKnife;
     using System.Linq;
-    using VALNEVIK.Huxley.API.Core;
     using VALNEVIK.Huxley.Domain.LLBLGen;
     using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
     using VALNEVIK.Huxley.Services.API.Entities;
@@ -24,7 +23,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             output.AccountId = source.AccountId;
             // A missing Amount stays null here, unlike the tax components below, which turn a
             // missing amount into zero.
-            output.Amount = source.Amount.Maybe((IMutableAmount a) => (decimal?)a.Value);
+            output.Amount = source.Amount.Maybe(a => (decimal?)a.Value);
             output.AmountForeign = source.AmountForeign;
 
             if (source.ChangeCtr != null)
@@ -60,7 +59,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             output.Type = (byte)BusinessEventLineType.CashPayment;
 
             output.AccountId = source.AccountId;
-            output.Amount = source.Amount.Maybe((IMutableAmount a) => (decimal?)a.Value);
+            output.Amount = source.Amount.Maybe(a => (decimal?)a.Value);
             output.AmountForeign = source.AmountForeign;
 
             if (source.ChangeCtr != null)
@@ -95,8 +94,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             // A missing Amount, calculated tax, tax basis or threshold becomes 0 rather than null.
             // For example, a component with no threshold is stored with Threshold 0. The
             // foreign-currency amounts are copied as they are.
-            output.Amount = source.Amount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
-            output.CalculatedTaxAmount = source.CalculatedTaxAmount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.Amount = source.Amount.Maybe(a => a.Value, decimal.Zero);
+            output.CalculatedTaxAmount = source.CalculatedTaxAmount.Maybe(a => a.Value, decimal.Zero);
             output.AmountForeign = source.AmountForeign;
             output.CalculatedTaxAmountForeign = source.CalculatedTaxAmountForeign;
             output.TaxBasisAmountForeign = source.TaxBasisAmountForeign;
@@ -108,9 +107,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             output.RecordId = source.Id;
             output.IsNew = source.IsNew;
             output.Rate = source.Rate;
-            output.TaxBasisAmount = source.TaxBasisAmount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.TaxBasisAmount = source.TaxBasisAmount.Maybe(a => a.Value, decimal.Zero);
             output.TaxCodeId = source.TaxCodeId;
-            output.Threshold = source.Threshold.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.Threshold = source.Threshold.Maybe(a => a.Value, decimal.Zero);
 
             return output;
         }
@@ -124,8 +123,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             var output = new TaxTransactionComponentEntity();
 
             output.Type = (byte)SAPICoreComponentType.Expensed;
-            output.Amount = source.Amount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
-            output.CalculatedTaxAmount = source.CalculatedTaxAmount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.Amount = source.Amount.Maybe(a => a.Value, decimal.Zero);
+            output.CalculatedTaxAmount = source.CalculatedTaxAmount.Maybe(a => a.Value, decimal.Zero);
             output.AmountForeign = source.AmountForeign;
             output.CalculatedTaxAmountForeign = source.CalculatedTaxAmountForeign;
             output.TaxBasisAmountForeign = source.TaxBasisAmountForeign;
@@ -137,9 +136,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             output.RecordId = source.Id;
             output.IsNew = source.IsNew;
             output.Rate = source.Rate;
-            output.TaxBasisAmount = source.TaxBasisAmount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.TaxBasisAmount = source.TaxBasisAmount.Maybe(a => a.Value, decimal.Zero);
             output.TaxCodeId = source.TaxCodeId;
-            output.Threshold = source.Threshold.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.Threshold = source.Threshold.Maybe(a => a.Value, decimal.Zero);
 
             return output;
         }
@@ -155,8 +154,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             // Post event components are stored with the Cost component type.
             output.Type = (byte)SAPICoreComponentType.Cost;
             output.AccountId = source.AccountId;
-            output.Amount = source.Amount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
-            output.CalculatedTaxAmount = source.CalculatedTaxAmount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.Amount = source.Amount.Maybe(a => a.Value, decimal.Zero);
+            output.CalculatedTaxAmount = source.CalculatedTaxAmount.Maybe(a => a.Value, decimal.Zero);
             output.AmountForeign = source.AmountForeign;
             output.CalculatedTaxAmountForeign = source.CalculatedTaxAmountForeign;
             output.TaxBasisAmountForeign = source.TaxBasisAmountForeign;
@@ -168,9 +167,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             output.RecordId = source.Id;
             output.IsNew = source.IsNew;
             output.Rate = source.Rate;
-            output.TaxBasisAmount = source.TaxBasisAmount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.TaxBasisAmount = source.TaxBasisAmount.Maybe(a => a.Value, decimal.Zero);
             output.TaxCodeId = source.TaxCodeId;
-            output.Threshold = source.Threshold.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.Threshold = source.Threshold.Maybe(a => a.Value, decimal.Zero);
 
             return output;
         }
@@ -184,8 +183,8 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             var output = new TaxTransactionComponentEntity();
 
             output.Type = (byte)SAPICoreComponentType.TaxTransaction;
-            output.Amount = source.Amount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
-            output.CalculatedTaxAmount = source.CalculatedTaxAmount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.Amount = source.Amount.Maybe(a => a.Value, decimal.Zero);
+            output.CalculatedTaxAmount = source.CalculatedTaxAmount.Maybe(a => a.Value, decimal.Zero);
             output.AmountForeign = source.AmountForeign;
             output.CalculatedTaxAmountForeign = source.CalculatedTaxAmountForeign;
             output.TaxBasisAmountForeign = source.TaxBasisAmountForeign;
@@ -196,9 +195,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             output.RecordId = source.Id;
             output.Rate = source.Rate;
-            output.TaxBasisAmount = source.TaxBasisAmount.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.TaxBasisAmount = source.TaxBasisAmount.Maybe(a => a.Value, decimal.Zero);
             output.TaxCodeId = source.TaxCodeId;
-            output.Threshold = source.Threshold.Maybe((IMutableAmount a) => a.Value, decimal.Zero);
+            output.Threshold = source.Threshold.Maybe(a => a.Value, decimal.Zero);
             output.IsNew = source.IsNew;
 
             return output;
