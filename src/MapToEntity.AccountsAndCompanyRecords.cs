@@ -17,8 +17,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 		/// </summary>
 		private static Entities.ReportableEmployeePaymentSummaryFieldEntity Map(SapiAU.Entities.ISAPINameableEmployeePaymentSummaryField source)
 		{
-			Entities.ReportableEmployeePaymentSummaryFieldEntity destination;
-			destination = new Entities.ReportableEmployeePaymentSummaryFieldEntity();
+			var destination = new Entities.ReportableEmployeePaymentSummaryFieldEntity();
 
 			destination.Type = 2;
 			destination.Amount = source.Amount;
@@ -26,7 +25,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			// so the save's concurrency check compares against the row version the caller read
 			// rather than treating the counter as a changed field. Skipped when null, which leaves
 			// the counter unset for records that have none.
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.Description = source.Description;
 			destination.GeneratedAmount = source.GeneratedAmount;
 			destination.RecordId = source.Id;
@@ -42,11 +41,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 		/// </summary>
 		private static Entities.ReportableEmployeePaymentSummaryFieldEntity Map(SapiAU.Entities.ISAPIReportableEmployeePaymentSummaryField source)
 		{
-			Entities.ReportableEmployeePaymentSummaryFieldEntity destination;
-			destination = new Entities.ReportableEmployeePaymentSummaryFieldEntity();
+			var destination = new Entities.ReportableEmployeePaymentSummaryFieldEntity();
 
 			destination.Amount = source.Amount;
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.GeneratedAmount = source.GeneratedAmount;
 			destination.RecordId = source.Id;
 			destination.IsNew = source.IsNew;
@@ -56,12 +54,11 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
 		private static Entities.ReportableEmployeePaymentSummaryFieldEntity Map(SapiAU.Entities.ISAPIStandardEmployeePaymentSummaryField source)
 		{
-			Entities.ReportableEmployeePaymentSummaryFieldEntity destination;
-			destination = new Entities.ReportableEmployeePaymentSummaryFieldEntity();
+			var destination = new Entities.ReportableEmployeePaymentSummaryFieldEntity();
 
 			destination.Type = 1;
 			destination.Amount = source.Amount;
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.GeneratedAmount = source.GeneratedAmount;
 			destination.RecordId = source.Id;
 			destination.IsNew = source.IsNew;
@@ -71,12 +68,11 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
 		private static Entities.ReportableEmployeePaymentSummaryFieldEntity Map(SapiAU.Entities.ISAPISuperannuationEmployeePaymentSummaryField source)
 		{
-			Entities.ReportableEmployeePaymentSummaryFieldEntity destination;
-			destination = new Entities.ReportableEmployeePaymentSummaryFieldEntity();
+			var destination = new Entities.ReportableEmployeePaymentSummaryFieldEntity();
 
 			destination.Type = 3;
 			destination.Amount = source.Amount;
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.GeneratedAmount = source.GeneratedAmount;
 			destination.RecordId = source.Id;
 			destination.IsNew = source.IsNew;
@@ -86,10 +82,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
 		private static Entities.AccountEntity Map(Sapi.Entities.ISAPIAccount source)
 		{
-			Entities.AccountEntity destination;
-			destination = new Entities.AccountEntity();
+			var destination = new Entities.AccountEntity();
 
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.ForeignCurrencyId = source.ForeignCurrencyId;
 			destination.TaxCodeRecordId = source.TaxCodeId;
 			destination.RecordId = source.Id;
@@ -103,8 +98,6 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			destination.DisplayInLocalCurrency = source.DisplayInLocalCurrency;
 			destination.Identifier = source.Identifier;
 			destination.IsHeader = source.IsHeader;
-			// OpeningBalance is cast to decimal; the entity column is decimal while the source
-			// type may differ.
 			destination.ConversionOpeningBalance = source.OpeningBalance;
 			destination.ConversionOpeningBalanceForeign = source.OpeningBalanceForeign;
 			destination.IsSystem = source.IsSystem;
@@ -118,17 +111,17 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			// Only the concrete Account carries immutability, posting and cheque-number data and
 			// bank details; any other ISAPIAccount implementation leaves those entity fields at
 			// their defaults.
-			if (source is Account sourceAccountType)
+			if (source is Account account)
 			{
-				destination.IsImmutable = sourceAccountType.IsImmutable;
-				destination.PostingDisabled = sourceAccountType.PostingDisabled;
-				destination.LastCheckNumber = sourceAccountType.LastCheckNumber;
+				destination.IsImmutable = account.IsImmutable;
+				destination.PostingDisabled = account.PostingDisabled;
+				destination.LastCheckNumber = account.LastCheckNumber;
 
 				// Each bank detail is first built as a BankingDetailEntity, and only its first
 				// AccountBankDetails child is attached here. This relies on
 				// MapToBankingDetailEntity always producing at least one such child; if it
 				// produces none, the index throws.
-				foreach (AccountBankDetail bankDetail in sourceAccountType.AccountBankDetail)
+				foreach (AccountBankDetail bankDetail in account.AccountBankDetail)
 				{
 					Entities.BankingDetailEntity bankEntity = MapToBankingDetailEntity(bankDetail);
 					destination.AccountBankDetails.Add(bankEntity.AccountBankDetails[0]);
@@ -145,11 +138,10 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 		/// </summary>
 		private static Entities.AccountEntity Map(Huxley.API.Projections.IAccountProjection source)
 		{
-			Entities.AccountEntity destination;
-			destination = new Entities.AccountEntity();
+			var destination = new Entities.AccountEntity();
 
 			destination.RecordId = source.Id;
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.Uid = source.UID;
 			destination.ForeignCurrencyId = source.ForeignCurrencyId;
 			destination.ParentPtr = source.ParentAccountId;
@@ -189,9 +181,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 		/// </summary>
 		private static System.Collections.Generic.List<Entities.AccountEntity> Map(System.Collections.Generic.List<EntityApi.IAccount> source)
 		{
-			System.Collections.Generic.List<Entities.AccountEntity> destination;
-
-			destination = new System.Collections.Generic.List<Entities.AccountEntity>();
+			var destination = new System.Collections.Generic.List<Entities.AccountEntity>();
 
 			if (source != null)
 			{
@@ -208,10 +198,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
 		private static Entities.AccountBalanceEntity Map(Sapi.Entities.ISAPIAccountBalance source)
 		{
-			Entities.AccountBalanceEntity destination;
-			destination = new Entities.AccountBalanceEntity();
+			var destination = new Entities.AccountBalanceEntity();
 
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.RecordId = source.Id;
 			destination.AccountId = source.AccountId;
 			destination.ForeignCurrencyId = source.ForeignCurrencyId;
@@ -228,10 +217,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 		/// </summary>
 		private static Entities.AccountRegisterEntity Map(EntityApi.IAccountRegister source)
 		{
-			Entities.AccountRegisterEntity destination;
-			destination = new Entities.AccountRegisterEntity();
+			var destination = new Entities.AccountRegisterEntity();
 
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.RecordId = source.Id;
 			destination.AccountId = source.AccountId;
 			destination.Activity = (decimal)source.Register.Activity;
@@ -252,7 +240,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 		{
 			Entities.CompanyDefaultFormEntity destination = new Entities.CompanyDefaultFormEntity();
 			destination.RecordId = source.Id;
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.IsNew = source.IsNew;
 			destination.FormName = source.FormName;
 			// FormType is stored as its integer value, so reordering or renumbering that
@@ -266,7 +254,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			{
 				RecordId = source.Id
 			};
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.FromName = source.FromName;
 			destination.ReplyToEmail = source.ReplyToEmail;
 			destination.Ccme = source.Ccme;
@@ -280,10 +268,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 		}
 		private static Entities.AuditHistoryEntity Map(Sapi.Entities.IAuditHistory source)
 		{
-			Entities.AuditHistoryEntity destination;
-			destination = new Entities.AuditHistoryEntity();
+			var destination = new Entities.AuditHistoryEntity();
 
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			destination.RecordId = source.Id;
 			destination.ResourceId = source.ResourceId;
 			destination.ResourceName = source.ResourceName;
@@ -307,10 +294,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
 		private static Entities.InvoicePaymentScheduleEntity Map(EntityApi.IInvoicePaymentSchedule source)
 		{
-			Entities.InvoicePaymentScheduleEntity destination;
-			destination = new Entities.InvoicePaymentScheduleEntity();
+			var destination = new Entities.InvoicePaymentScheduleEntity();
 
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 			// SaleEventId on the source becomes BusinessEventId on the entity.
 			destination.BusinessEventId = source.SaleEventId;
 			destination.InstallmentNumber = source.InstallmentNumber;
@@ -339,7 +325,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			// The row version is applied after the initializer. This matters when IsNew is set
 			// there, because the forced write marks the stored value as the one already in the
 			// database.
-			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite((source.ChangeCtr.ToArray()), (source.ChangeCtr.ToArray()));
+			if (source.ChangeCtr != null) destination.Fields["ChangeCtr"].ForcedCurrentValueWrite(source.ChangeCtr.ToArray(), source.ChangeCtr.ToArray());
 
 			return destination;
 		}

@@ -6,8 +6,6 @@ using VALNEVIK.Huxley.BusinessLayer.Entities;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Services.API.Events;
-using VALNEVIK.ARLive.BusinessOperationProcessor;
-using SD.LLBLGen.Pro.ORMSupportClasses;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor
 {
@@ -101,7 +99,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 			{
 				// Every cash payment line must be a CashPaymentEventLine at run time; any other
 				// line type throws an invalid cast here.
-				entity.BusinessEventLinesUsingParent.Add(Map((CashPaymentEventLine)(object)line));
+				entity.BusinessEventLinesUsingParent.Add(Map((CashPaymentEventLine)line));
 			}
 
 			entity.Memo = source.Memo;

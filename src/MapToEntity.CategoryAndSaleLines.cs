@@ -64,7 +64,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             entity.PayrollCategoryId = source.HourlyWagesPayrollCategoryId;
             entity.RecordId = source.Id;
             entity.StartDate = source.StartDate;
-            // The line type code fixes how the stored line is read back; each mapper below sets
+            // The line type code fixes how the stored line is read back; each mapper sets
             // its own code, and these codes must stay distinct.
             entity.Type = 6;
 
@@ -106,9 +106,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
             // Transfer details are applied last, and the returned entity replaces result, so every
             // field set above must already be in place before this call.
-            if (source is ITransferEventLine transfeLine)
+            if (source is ITransferEventLine transferLine)
             {
-                result = Map(result, transfeLine);
+                result = Map(result, transferLine);
             }
 
             return result;
@@ -141,9 +141,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
                 result = Map(result, orderedLine);
             }
 
-            if (source is ITransferEventLine transfeLine)
+            if (source is ITransferEventLine transferLine)
             {
-                result = Map(result, transfeLine);
+                result = Map(result, transferLine);
             }
 
             return result;
@@ -185,9 +185,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             result.LineNumber = source.LineNumber;
             result.UnitOfMeasure = source.UnitOfMeasure;
 
-            if (source is ITransferEventLine transfeLine)
+            if (source is ITransferEventLine transferLine)
             {
-                result = Map(result, transfeLine);
+                result = Map(result, transferLine);
             }
 
             return result;
@@ -228,9 +228,9 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             result.UnitAmountInclusiveForeign = source.UnitAmountInclusiveForeign;
             result.PercentDiscount = source.PercentDiscount;
 
-            if (source is ITransferEventLine transfeLine)
+            if (source is ITransferEventLine transferLine)
             {
-                result = Map(result, transfeLine);
+                result = Map(result, transferLine);
             }
 
             return result;

@@ -88,12 +88,12 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             entity.IsEditable = source.IsFinanciallyEditable;
             entity.IsNew = source.IsNew;
 
-            foreach (var lineEntity in source.Lines)
+            foreach (var line in source.Lines)
             {
                 // Each line goes through the Map overload chosen by its runtime type, for example
                 // the superannuation line overload, and is attached to this event as a child so
                 // that saving the event saves its lines too.
-                entity.BusinessEventLinesUsingParent.Add(Map((dynamic)lineEntity));
+                entity.BusinessEventLinesUsingParent.Add(Map((dynamic)line));
             }
 
             // Superannuation payments are never dated in the thirteenth period.

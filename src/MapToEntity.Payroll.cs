@@ -12,12 +12,12 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
         /// </summary>
         public static VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses.BankingDetailEntity MapToBankingDetailEntity(VALNEVIK.Huxley.BusinessLayer.Entities.AccountBankDetail accountBankDetail)
         {
-            VALNEVIK.Huxley.BusinessLayer.Entities.BankingDetails businessObject = accountBankDetail.BankingDetails;
+            VALNEVIK.Huxley.BusinessLayer.Entities.BankingDetails bankingDetails = accountBankDetail.BankingDetails;
             VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses.BankingDetailEntity entity = new VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses.BankingDetailEntity();
-            entity.RecordId = businessObject.RecordID;
+            entity.RecordId = bankingDetails.RecordID;
             // Only a positive RecordID marks an existing row. Zero or a negative id is inserted as
             // new.
-            if (businessObject.RecordID > 0)
+            if (bankingDetails.RecordID > 0)
             {
                 entity.IsNew = false;
             }
@@ -26,23 +26,23 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
                 entity.IsNew = true;
             }
 
-            if (businessObject.ChangeCtr != null)
+            if (bankingDetails.ChangeCtr != null)
             {
                 // ForcedCurrentValueWrite writes both the current and the database value of the
                 // row version. The field then carries the stored value for the concurrency check
                 // without being flagged as a change. A null ChangeCtr leaves the field unset.
-                entity.Fields["ChangeCtr"].ForcedCurrentValueWrite(businessObject.ChangeCtr.ToArray(), businessObject.ChangeCtr.ToArray());
+                entity.Fields["ChangeCtr"].ForcedCurrentValueWrite(bankingDetails.ChangeCtr.ToArray(), bankingDetails.ChangeCtr.ToArray());
             }
 
-            entity.BankName = businessObject.BankName;
-            entity.BankNumber = businessObject.BankNumber;
-            entity.AccountNumber = businessObject.AccountNumber;
-            entity.AbaaccountNumber = businessObject.ABAAccountNumber;
-            entity.AccountName = businessObject.AccountName;
-            entity.Detail1 = businessObject.Detail1;
-            entity.Detail2 = businessObject.Detail2;
-            entity.Detail3 = businessObject.Detail3;
-            entity.FinancialInstitutionName = businessObject.FinancialInstitutionName;
+            entity.BankName = bankingDetails.BankName;
+            entity.BankNumber = bankingDetails.BankNumber;
+            entity.AccountNumber = bankingDetails.AccountNumber;
+            entity.AbaaccountNumber = bankingDetails.ABAAccountNumber;
+            entity.AccountName = bankingDetails.AccountName;
+            entity.Detail1 = bankingDetails.Detail1;
+            entity.Detail2 = bankingDetails.Detail2;
+            entity.Detail3 = bankingDetails.Detail3;
+            entity.FinancialInstitutionName = bankingDetails.FinancialInstitutionName;
             // The account bank detail goes into the entity's child collection so the two are saved
             // together.
             entity.AccountBankDetails.Add(MapToAccountBankDetailEntity(accountBankDetail));
@@ -57,7 +57,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             => new VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses.EmployeePayEventEntity
             {
                 RecordId = source.RecordId,
-                IsNew = source.RecordId == default(int),
+                IsNew = source.RecordId == 0,
                 EmployeePaymentEventId = source.EmployeePaymentEventId,
                 CreationDate = source.CreationDate,
                 PayrunId = source.PayrunId,
@@ -160,8 +160,6 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             entity.PayPeriodStart = source.PayPeriodStart;
             entity = Map(entity, source.Properties);
             entity.ReversalBusinessEventId = source.ReversedEmployeePaymentEventId;
-            // The cast steers overload resolution to the Map that takes a sequence of
-            // IPayRunTimeAllocationData.
             entity = Map(entity, source.TimeAllocationData);
             entity.Uid = source.UID;
             entity.EtpReason = source.EtpReason;

@@ -2,7 +2,6 @@ using System.Linq;
 using VALNEVIK.Huxley.API.Entities;
 using BrightSword.SwissKnife;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
-using VALNEVIK.Huxley.API.ValueObjects;
 using SD.LLBLGen.Pro.ORMSupportClasses;
 using ISAPIBankFeedJournalLine = VALNEVIK.Huxley.Services.API.Entities.ISAPIBankFeedJournalLine;
 using ISAPIGeneralAccountingEvent = VALNEVIK.Huxley.Services.API.Events.ISAPIGeneralAccountingEvent;
@@ -123,7 +122,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             entity.DefaultAmendmentPaySummaryEmailBody = source.DefaultAmendmentPaySummaryEmailBody;
 
             // Credit terms are flattened into separate customer and supplier columns on the same
-            // record, with the payment type cast to int.
+            // record.
             entity.CustomerPaymentType = source.CustomerCreditTerms.PaymentType;
             entity.CustomerNumberOfDaysForDiscount = source.CustomerCreditTerms.NumberOfDaysForDiscount;
             entity.CustomerNumberOfDaysForBalanceDue = source.CustomerCreditTerms.NumberOfDaysForBalanceDue;

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using VALNEVIK.Huxley.API;
-using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Entities.PayrollAU;
 using VALNEVIK.Huxley.API.Projections;
@@ -22,7 +20,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
         private static BusinessEventLineEntity Map(ISAPIPurchaseEventLine source)
         {
-            // Type marks the line kind in the shared line table: 11 for item lines, 40
+            // Type marks the line kind in the shared line table: 11 for plain lines, 40
             // miscellaneous, 42 professional, 15 subtotal.
             var result = new BusinessEventLineEntity { Type = 11 };
             result.AccountId = source.AccountId;
@@ -146,7 +144,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             result.IsNew = source.IsNew;
             // A subtotal always stores zero, whatever total the source shows, so it never adds to
             // the event's amounts.
-            result.Amount = (decimal)0.0;
+            result.Amount = 0m;
             result.LineNumber = source.LineNumber;
             if (source is ITransferEventLine) result = Map(result, (ITransferEventLine)source);
 
@@ -207,25 +205,25 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
         /// </summary>
         public static LiveCardRegistrationEntity Map(ILiveCardRegistrationProjection source)
         {
-            LiveCardRegistrationEntity i = new LiveCardRegistrationEntity();
+            var entity = new LiveCardRegistrationEntity();
             // A registration is new only when its id is zero; any other id, negative included, is
             // treated as existing.
-            i.IsNew = source.Id == 0;
-            i.RecordId = source.Id;
+            entity.IsNew = source.Id == 0;
+            entity.RecordId = source.Id;
 
             if (source.ChangeCtr != null)
             {
                 // Here the stamp is passed as is rather than copied with ToArray as in the other
                 // mappings.
-                i.Fields["ChangeCtr"].ForcedCurrentValueWrite(
+                entity.Fields["ChangeCtr"].ForcedCurrentValueWrite(
                     source.ChangeCtr,
                     source.ChangeCtr
                 );
             }
-            i.CardId = source.CardId;
-            i.CardInfoHash = source.CardInfoHash;
-            i.RegistrationId = source.RegistrationId;
-            return i;
+            entity.CardId = source.CardId;
+            entity.CardInfoHash = source.CardInfoHash;
+            entity.RegistrationId = source.RegistrationId;
+            return entity;
         }
 
 
@@ -273,8 +271,6 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             result.CreateBankFile = source.CreateBankFile;
             result.DirectEntryUserId = source.DirectEntryUserId;
             result.IncludeSelfBalancingTransaction = source.IncludeSelfBalancingTransaction;
-            // Unlike the overload taking ISAPIAccountBankDetail, the account type is assigned here
-            // without a cast.
             result.BankAccountType = source.BankAccountType;
             return result;
         }

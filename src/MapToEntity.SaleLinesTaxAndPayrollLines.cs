@@ -8,7 +8,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 {
     public partial class MapToEntity
     {
-        #region Transaction Systems
+        #region Sale Event Lines
 
         /// <summary>
         /// Maps a miscellaneous sale line to a line entity of type 39. A missing Amount stays null
@@ -135,7 +135,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
             return lineEntity;
         }
 
-        #endregion Transaction Systems
+        #endregion Sale Event Lines
 
         #region Common
 
@@ -174,7 +174,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
         /// </summary>
         private static TermEntity Map(VALNEVIK.Huxley.API.ValueObjects.ITerm source)
         {
-            var termEntity = new TermEntity
+            return new TermEntity
             {
                 PaymentType = (short)source.PaymentType,
                 NumberOfDaysForDiscount = source.NumberOfDaysForDiscount,
@@ -182,7 +182,6 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
                 DiscountForEarlyPayment = source.DiscountForEarlyPayment,
                 ChargeForLatePayment = source.ChargeForLatePayment,
             };
-            return termEntity;
         }
 
         #endregion Common

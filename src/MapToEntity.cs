@@ -181,13 +181,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
                 foreach (var allocation in timecardAllocations)
                 {
-                    var newline = new TimeSheetEntryTransactionLineEntity
+                    var transactionLine = new TimeSheetEntryTransactionLineEntity
                                   {
                                       TimeSheetEntryId = allocation.TimeSheetId.GetValueOrDefault(),
                                       HoursPaid = allocation.HoursPaid
                                   };
 
-                    result.TimeSheetEntryTransactionLines.Add(newline);
+                    result.TimeSheetEntryTransactionLines.Add(transactionLine);
                 }
 
                 instance.TimeSheetEntryTransaction = result;
@@ -205,13 +205,13 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 
                 foreach (var allocation in jobAllocations)
                 {
-                    var newline = new ActivitySlipTransactionLineEntity()
+                    var transactionLine = new ActivitySlipTransactionLineEntity()
                                   {
                                       ActivitySlipId = allocation.ActivitySlipId.GetValueOrDefault(),
                                       PaidToEmployeeAmount = allocation.HoursPaid
                                   };
 
-                    result.ActivitySlipTransactionLines.Add(newline);
+                    result.ActivitySlipTransactionLines.Add(transactionLine);
                 }
 
                 instance.ActivitySlipTransaction = result;

@@ -11,7 +11,7 @@ namespace VALNEVIK.ARLive.BusinessOperationProcessor
 	{
 		/// <summary>
 		/// Maps a purchase event to a business event record with type 7, then its lines, terms and
-		/// properties. Later assignments overwrite anything the shared overload at line 25 set for
+		/// properties. Later assignments overwrite anything the shared IBusinessEventBase overload set for
 		/// the same fields.
 		/// </summary>
 		private static BusinessEventEntity Map (ISAPIPurchaseEvent source) {

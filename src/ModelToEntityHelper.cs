@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using VALNEVIK.Huxley.BusinessLayer.API;
-using VALNEVIK.Huxley.Services.API.Entities;
-using EntityClasses = VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
-using System.Diagnostics.CodeAnalysis;
-using System.Runtime.CompilerServices;
 
 namespace VALNEVIK.ARLive.BusinessOperationProcessor
 {
